@@ -1,0 +1,5 @@
+using Assets.game.model.shared.award;
+
+namespace Assets.game.model.shared.store
+{
+}

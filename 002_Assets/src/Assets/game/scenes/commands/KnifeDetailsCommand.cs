@@ -1,0 +1,10 @@
+using Assets.game.model.awardset;
+using Assets.game.model.shared.award;
+using Assets.game.model.shared.store;
+using Assets.game.scenes.knifeDetails;
+using DraneTro.Async;
+using UnityEngine;
+
+namespace Assets.game.scenes.commands
+{
+}

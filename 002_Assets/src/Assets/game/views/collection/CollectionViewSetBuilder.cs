@@ -1,0 +1,6 @@
+using DraneTro.Async;
+using UnityEngine;
+
+namespace Assets.game.views.collection
+{
+}
