@@ -4,6 +4,7 @@ namespace DraneTro.Ads
 {
     public interface IAdsService
     {
+        Future Initialize();
         bool IsInterstitialAdAvailable { get; }
         bool IsRewardedAdAvailable { get; }
         /// <summary>

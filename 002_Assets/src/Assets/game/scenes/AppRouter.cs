@@ -1,9 +1,7 @@
 using System;
 using DraneTro.Async;
 using DraneTro.Unity;
-using Assets.game.logic.config;
 using Assets.game.model.shared.award;
-using Assets.game.model.storeProducts;
 using Assets.game.scenes.alertBox;
 using Assets.game.scenes.authors;
 using Assets.game.scenes.collection;

@@ -1,4 +1,3 @@
-using Assets.game.model.awardset;
 using DraneTro.Async;
 using UnityEngine;
 using Assets.game.model.shared.award;

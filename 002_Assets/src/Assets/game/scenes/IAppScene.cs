@@ -1,6 +1,5 @@
 using Assets.game.model.shared;
 using Assets.game.model.shared.award;
-using Assets.game.scenes.shop;
 using DraneTro.Async;
 using DraneTro.Unity;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using Assets.game.model.shared.award;
 using Assets.game.model.shared.store;
 using DraneTro.Async;
-using Assets.game.logic.store.purchase;
 
 namespace Assets.game.logic.account
 {

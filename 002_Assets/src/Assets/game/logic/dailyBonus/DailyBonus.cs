@@ -2,7 +2,6 @@ using System;
 
 using Assets.game.logic.account;
 using Assets.game.logic.analytics;
-using DraneTro;
 using DraneTro.Async;
 using DraneTro.Storage;
 using DraneTro.Unity;

@@ -3,7 +3,6 @@ using DraneTro.Async;
 using System;
 
 using Random = UnityEngine.Random;
-using Assets.game.logic.analytics.firebase;
 
 namespace Assets.game.logic.dailyBonus
 {

@@ -1,5 +1,4 @@
 using System;
-using App;
 using DraneTro.Async;
 using DraneTro.Logging;
 using DraneTro.Storage;
@@ -203,16 +202,15 @@ namespace Assets.game.logic.vkpromo
 		{
 			return Future.Run<VKUser[]> (() => {
 				if (!loggedIn.value)
-					throw new InvalidOperationException ("GetInvitableFriends unavailable: not loggedIn");
+					throw new InvalidOperationException ("GetLeaderboard unavailable: not loggedIn");
 				m_log.DebugFormat ("GetLeaderboard");
 				var completer = new Completer<VKUser[]> ();
-				// The OnComplete handler only logs, so the returned future never completes on
-				// success.
 				VKApi.apps.getLeaderboard("score", global, true)
 					.SetAttempts (5)
 					.SetPreferredLang(lang)
 					.OnComplete (responseString => {
-					m_log.Debug(responseString);
+					var response = UnityEngine.JsonUtility.FromJson<VKUserArrayResponse> (responseString);
+					completer.Complete (response.response.items);
 				})
 				.OnAttempt ((int num, int total) => {
 					m_log.WarnFormat ("GetLeaderboard attempt {0}/{1}", num, total);
@@ -267,8 +265,8 @@ namespace Assets.game.logic.vkpromo
 				.OnAttempt ((int num, int total) => {
 					m_log.WarnFormat ("IsMemberGroup attempt {0}/{1}", num, total);
 				}).OnError (code => {
-					// Errors are only logged, so the future stays pending on failure.
 					m_log.ErrorFormat ("IsMemberGroupError: {0}", code);
+					completer.CompleteException (new VKException (code));
 				})
 				.Execute ();
 				return completer.future;
@@ -281,8 +279,8 @@ namespace Assets.game.logic.vkpromo
 				var completer = new Completer<bool> ();
 				if (!m_loggedIn.value)
 				{
-					// Completing here does not stop the join request below from being sent.
 					completer.CompleteException (new VKException(new VKError ("errorCode="+(-101)+"&errorMessage=user don't login")));
+					return completer.future;
 				}
 				VKApi.groups.join(groupId).
 				SetShouldInterruptUI (false).
@@ -294,6 +292,7 @@ namespace Assets.game.logic.vkpromo
 					m_log.WarnFormat ("JoinToGroup attempt {0}/{1}", num, total);
 				}).OnError (code => {
 					m_log.ErrorFormat ("JoinToGroupError: {0}", code);
+					completer.CompleteException (new VKException (code));
 				})
 				.Execute ();
 				return completer.future;
@@ -320,6 +319,7 @@ namespace Assets.game.logic.vkpromo
 					m_log.WarnFormat ("GetUserInfo attempt {0}/{1}", num, total);
 				}).OnError (code => {
 					m_log.ErrorFormat ("GetUserInfoError: {0}", code);
+					completer.CompleteException (new VKException (code));
 				})
 				.Execute ();
 				return completer.future;

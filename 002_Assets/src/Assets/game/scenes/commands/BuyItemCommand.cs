@@ -1,14 +1,11 @@
 using System;
 using DraneTro.Async;
-using DraneTro.ExtensionMethods;
 using DraneTro.Purchasing;
 using DraneTro.Unity;
 using Assets.game.logic.ads;
 using Assets.game.logic.adsStore;
 using Assets.game.logic.analytics;
 using Assets.game.logic.account;
-using Assets.game.logic.billing;
-using Assets.game.logic.inventory;
 using Assets.game.model.shared;
 using Assets.game.model.shared.award;
 using Assets.game.model.shared.price;

@@ -1,5 +1,4 @@
 using Assets.game.logic.account;
-using Assets.game.logic.store;
 using Assets.game.model.shared.award;
 using Assets.game.model.shared.store;
 using DraneTro.Async;

@@ -1,4 +1,3 @@
-using Assets.game.model.awardset;
 using Assets.game.model.shared.award;
 using Assets.game.model.shared.store;
 using Assets.game.scenes.knifeDetails;

@@ -8,7 +8,6 @@ using DraneTro.Config;
 using DraneTro.Localization;
 using DraneTro.Unity;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 using OEPFramework;
 
@@ -362,6 +361,8 @@ namespace Assets.game.scenes.game
             {
                 switch (m_knifeState.value)
                 {
+                    // A knife put back at the start stands still until it settles into Freeze.
+                    case Knife.State.BornStatic:
                     case Knife.State.Freeze:
                         return KnifeState.Freeze;
                     case Knife.State.Flying:

@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using Assets.game.logic.analytics;
 using Assets.game.logic.dailyBonus;
-using Assets.game.logic.locations;
 using Assets.game.logic.playground;
 using Assets.game.logic.tutorial;
 using Assets.game.views.gameTutorial;
-using Assets.game.views.gameView;
 using DraneTro.Async;
 using DraneTro.Logging;
 using DraneTro.Localization;
 using DraneTro.Storage;
-using DraneTro.StreamVideoPlayer;
-using DraneTro.Tween;
 using DraneTro.Unity;
 using UnityEngine;
 
@@ -91,7 +87,7 @@ namespace Assets.game.scenes.game
 
             Enter(PRESS_AND_HOLD);
             
-            pa.GameTutorialStarted();
+            m_analytics.GameTutorialStarted();
         }
 
         protected override void OnDrop()
@@ -286,7 +282,7 @@ namespace Assets.game.scenes.game
 
             m_dailyBonus.GrantFirst();
             
-            pa.GameTutorialCompleted();
+            m_analytics.GameTutorialCompleted();
         }
 
         private string m_text;

@@ -2,19 +2,13 @@ using System;
 using System.Linq;
 using Assets.game.logic.analytics;
 using Assets.game.logic.dailyBonus;
-using Assets.game.logic.locations;
 using Assets.game.logic.playground;
 using Assets.game.logic.tutorial;
 using Assets.game.model.knife;
 using Assets.game.views.gameSpeedTutorial;
-using Assets.game.views.gameView;
-using Assets.game.views.gameView.Audio;
-using Assets.game.views.settings;
 using DraneTro.Async;
 using DraneTro.Localization;
 using DraneTro.Logging;
-using DraneTro.StreamVideoPlayer;
-using DraneTro.Tween;
 using DraneTro.Unity;
 using UnityEngine;
 
@@ -27,7 +21,6 @@ namespace Assets.game.scenes.game
         private readonly GameSpeedTutorialModel m_tutorialModel;
         private readonly GameSpeedTutorialView m_tutorialView;
         private readonly Tutorial m_tutorial = Locator.Resolve<Tutorial>();
-        private readonly IAnalytics m_analytics = Locator.Resolve<IAnalytics>();
 
         public TutorialSpeedGameScene()
         {
@@ -53,7 +46,10 @@ namespace Assets.game.scenes.game
         {
             base.OnDrop();
 
-            m_tutorialView.HideAndDrop();
+            if (m_tutorialView)
+            {
+                m_tutorialView.HideAndDrop();
+            }
         }
 
         protected override void OnPause()

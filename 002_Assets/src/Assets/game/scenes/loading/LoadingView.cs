@@ -1,5 +1,4 @@
 using Assets.game.logic.ads;
-using Assets.game.logic.analytics.firebase;
 using Assets.game.model.shared;
 using DraneTro.Async;
 using UnityEngine;

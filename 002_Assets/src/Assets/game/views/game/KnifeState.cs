@@ -1,6 +1,5 @@
 using System;
 using Assets.game.scenes.game;
-using Assets.game.views.djaid;
 using DraneTro.Async;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using DraneTro.Arch.View;
 
 namespace Assets.game.views.subscription
 {

@@ -1,4 +1,3 @@
-using DraneTro.Arch.View;
 using DraneTro.Async;
 using UnityEngine;
 

@@ -1,0 +1,21 @@
+using DraneTro.Async;
+using DraneTro.Storage;
+using DraneTro.Unity;
+
+namespace Assets.game.logic.rateUs
+{
+    public class RateUs
+    {
+        private readonly Atom<int> m_rating = AtomStorage.IntValue(Locator.Resolve<IStorage>(), "rateus.rating", 0);
+
+        // 0 until the player rates the game.
+        public IAtom<int> rating { get { return m_rating; } }
+
+        // A dismissed rating (null) keeps the one given before.
+        public void SetRating(int? rating)
+        {
+            if (rating.HasValue)
+                m_rating.value = rating.Value;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Assets.game.model.knife
+{
+    public enum KnifeMode
+    {
+        Slow,
+        Medium,
+        Fast,
+        VeryFast
+    }
+}

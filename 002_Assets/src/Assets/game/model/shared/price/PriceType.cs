@@ -1,0 +1,8 @@
+namespace Assets.game.model.shared.price
+{
+    public enum PriceType
+    {
+        Real,
+        Ads
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Assets.game.scenes
+{
+    [Serializable]
+    internal class CloudBuildManifest
+    {
+        public string cloudBuildTargetName;
+        public string buildNumber;
+    }
+}

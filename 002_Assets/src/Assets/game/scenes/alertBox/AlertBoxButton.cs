@@ -1,0 +1,10 @@
+namespace Assets.game.scenes.alertBox
+{
+    enum AlertBoxButton
+    {
+        Positive,
+        Negative,
+        Close,
+        Cancel
+    }
+}

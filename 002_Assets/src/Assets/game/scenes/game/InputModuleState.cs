@@ -1,0 +1,10 @@
+namespace Assets.game.scenes.game
+{
+    public enum InputModuleState
+    {
+        None,
+        WaitingForTouch,
+        Accelerating,
+        Throw
+    }
+}

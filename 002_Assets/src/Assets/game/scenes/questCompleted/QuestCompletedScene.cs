@@ -1,0 +1,30 @@
+using Assets.game.logic.quests;
+using Assets.game.model.shared.award;
+using Assets.game.scenes.helpers;
+using Assets.game.views.list;
+using DraneTro.Async;
+using DraneTro.Localization;
+using DraneTro.Unity;
+
+namespace Assets.game.scenes.questCompleted
+{
+    /// <summary>
+    /// The quest's title, text and award; closing pops the scene, which completes the router's
+    /// future.
+    /// </summary>
+    internal class QuestCompletedScene : SingleViewScene<ListView, ListModel>
+    {
+        public QuestCompletedScene()
+        {
+            var quest = new QuestHelper();
+            var def = Locator.Resolve<Quests>().currentDef;
+            var award = def != null && def.award != null ? def.award.amount + " " + (def.award.awardKey ?? AwardUtils.GetAwardTypeKey(def.award.type)) : "";
+            CreateView(ListView.PREFAB, new ListModel
+            {
+                title = Atom.Value("QUEST_COMPLETED".Localize("title", quest.GetQuestLocalizedTitle())),
+                text = Atom.Value(quest.GetQuestLocalizedDescription() + "\n" + award),
+                items = new[] { new ListItemModel("Close", "CLOSE", () => Back()) }
+            });
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Assets.game.views.collection
+{
+    public interface ICollectionLevelsViewModel : ICollectionPageViewModel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Assets.game.views.collection
+{
+    public interface ICollectionPanelViewModel : IHasKey
+    {
+        string title { get; }
+        ICollectionItemViewModel[] items { get; }
+    }
+}

@@ -1,0 +1,16 @@
+using Assets.game.model.knife;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Assets.game.views.gameSpeedTutorial
+{
+    public class GameSpeedTutorialView : UIView<IGameSpeedTutorialModel>
+    {
+        [SerializeField] Text m_text;
+
+        public void SetSpeed(int speedIndex)
+        {
+            m_text.text = "Tap the " + (KnifeMode)speedIndex + " speed";
+        }
+    }
+}

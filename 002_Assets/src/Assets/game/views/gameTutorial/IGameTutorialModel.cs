@@ -1,0 +1,10 @@
+using DraneTro.Async;
+
+namespace Assets.game.views.gameTutorial
+{
+    public interface IGameTutorialModel
+    {
+        IAtom<string> text { get; }
+        IAtom<string> conter { get; }
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using DraneTro.Async;
+using UnityEngine;
+
+namespace Assets.game.views.vkPromo
+{
+    public interface IVkPromoModel
+    {
+        IAtom<bool> loginRequired { get; }
+        IAtom<bool> canGrab { get; }
+        IAtom<string> userName { get; }
+        IAtom<Texture2D> userAvatar { get; }
+        IVKUserListModel userList { get; }
+        IAtom<string> questMessage { get; }
+        IAtom<string> questCounter { get; }
+        Action onLoginClick { get; }
+        Action onLogoutClick { get; }
+        Action onGrabClick { get; }
+        Action onGroupVkClick { get; }
+        Action onGroupKnifeClick { get; }
+    }
+}

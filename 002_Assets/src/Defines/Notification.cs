@@ -1,0 +1,7 @@
+namespace Defines
+{
+    public static class Notification
+    {
+        public const int DailyBonusId = 1;
+    }
+}

@@ -1,0 +1,8 @@
+namespace DraneTro.Async
+{
+    public interface IAtom<out T>
+    {
+        T value { get; }
+        T Get();
+    }
+}

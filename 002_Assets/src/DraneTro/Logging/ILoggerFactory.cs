@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace DraneTro.Logging
+{
+    public interface ILoggerFactory
+    {
+        void Write(LogType type, string logger, string message);
+    }
+}

@@ -1,0 +1,11 @@
+namespace DraneTro.Purchasing
+{
+    public enum StoreError
+    {
+        Unknown,
+        NotInitialized,
+        ProductUnavailable,
+        PaymentDeclined,
+        UserError
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace DraneTro.Purchasing
+{
+    public class StoreException : Exception
+    {
+        public StoreError error { get; private set; }
+
+        public StoreException(StoreError error, string message = null) : base(message ?? error.ToString())
+        {
+            this.error = error;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace DraneTro.Quests
+{
+    public class QuestSystemSettings : ScriptableObject
+    {
+        public string storagePrefix = "quest.";
+    }
+}

@@ -1,0 +1,8 @@
+namespace DraneTro.Security.Crypt
+{
+    public interface ICrypt
+    {
+        byte[] Encrypt(byte[] data);
+        byte[] Decrypt(byte[] data);
+    }
+}

@@ -1,0 +1,8 @@
+namespace DraneTro.Social
+{
+    public class SocialAchievement
+    {
+        public string id;
+        public bool completed;
+    }
+}

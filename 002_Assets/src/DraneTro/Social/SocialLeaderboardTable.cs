@@ -1,0 +1,7 @@
+namespace DraneTro.Social
+{
+    public class SocialLeaderboardTable
+    {
+        public string leaderboardID;
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+
+namespace DraneTro.Switchers.Single
+{
+    // Always gives its one value.
+    public class SingleSwitcher<T> : ISwitcher<T>
+    {
+        private readonly T m_value;
+
+        public SingleSwitcher(T value)
+        {
+            m_value = value;
+        }
+
+        public void Add(T item, float weight = 1f)
+        {
+        }
+
+        public void Clear()
+        {
+        }
+
+        public T Next(Func<T, bool> filter = null)
+        {
+            return m_value;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DraneTro.Tweening
+{
+    public static class Tween
+    {
+        public static TweenBase sequence(params TweenBase[] tweens)
+        {
+            return new TweenSequence(tweens);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace DraneTro.Unity
+{
+    public interface IDroppable
+    {
+        void Drop();
+    }
+}

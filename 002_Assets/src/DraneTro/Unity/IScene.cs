@@ -1,0 +1,8 @@
+namespace DraneTro.Unity
+{
+    public interface IScene
+    {
+        void Pause();
+        void Resume();
+    }
+}

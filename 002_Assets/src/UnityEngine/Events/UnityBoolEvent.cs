@@ -1,0 +1,9 @@
+using System;
+
+namespace UnityEngine.Events
+{
+    [Serializable]
+    public class UnityBoolEvent : UnityEvent<bool>
+    {
+    }
+}

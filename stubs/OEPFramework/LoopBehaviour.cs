@@ -1,0 +1,28 @@
+// Stand-in for OEPFramework (LoopBehaviour): a plain object whose actions run on the engine loops.
+using System;
+
+namespace OEPFramework
+{
+    public abstract class LoopBehaviour
+    {
+        public void LoopOn(int loopType, Action action)
+        {
+            EngineLoopManager.Add(loopType, this, action);
+        }
+
+        public void LoopOff(int loopType)
+        {
+            EngineLoopManager.Remove(loopType, this);
+        }
+
+        public void LoopOff()
+        {
+            EngineLoopManager.Remove(-1, this);
+        }
+
+        protected static T FindObjectOfType<T>() where T : UnityEngine.Object
+        {
+            return UnityEngine.Object.FindObjectOfType<T>();
+        }
+    }
+}
