@@ -270,6 +270,8 @@ public class LogicTests
 
         bonus.GrantFirst();
         Assert.True(bonus.hasBonus.value);
+        // The granted first bonus is still ready after a restart.
+        Assert.True(new DailyBonus(def).hasBonus.value);
         int gold = 0;
         bonus.Take().Then(r => { gold = r.gold; });
         // 200 * 0.5 beats the minimum of 50; afterwards the default award waits a day.

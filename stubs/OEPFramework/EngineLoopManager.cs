@@ -28,13 +28,10 @@ namespace OEPFramework
             loop.Add(new KeyValuePair<object, Action>(owner, action));
         }
 
-        internal static void Remove(int loopType, object owner)
+        internal static void Remove(object owner)
         {
-            foreach (var loop in s_loops)
-            {
-                if (loopType < 0 || loop.Key == loopType)
-                    loop.Value.RemoveAll(item => item.Key == owner);
-            }
+            foreach (var loop in s_loops.Values)
+                loop.RemoveAll(item => item.Key == owner);
         }
 
         internal static void Clear()

@@ -13,11 +13,6 @@ namespace OEPFramework
             m_handlers.Add(handler);
         }
 
-        public void Disconnect(Action<object[]> handler)
-        {
-            m_handlers.Remove(handler);
-        }
-
         internal void Call(params object[] args)
         {
             foreach (var handler in m_handlers.ToArray())

@@ -10,14 +10,9 @@ namespace OEPFramework
             EngineLoopManager.Add(loopType, this, action);
         }
 
-        public void LoopOff(int loopType)
-        {
-            EngineLoopManager.Remove(loopType, this);
-        }
-
         public void LoopOff()
         {
-            EngineLoopManager.Remove(-1, this);
+            EngineLoopManager.Remove(this);
         }
 
         protected static T FindObjectOfType<T>() where T : UnityEngine.Object

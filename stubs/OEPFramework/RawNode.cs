@@ -19,11 +19,6 @@ namespace OEPFramework
             return new RawNode(string.IsNullOrEmpty(json) ? null : JToken.Parse(json));
         }
 
-        public bool IsInit()
-        {
-            return m_token != null && m_token.Type != JTokenType.Null;
-        }
-
         public bool CheckKey(string key)
         {
             var token = Find(key);
@@ -45,11 +40,6 @@ namespace OEPFramework
             return Get(key, defaultValue);
         }
 
-        public bool GetBool(string key, bool defaultValue = false)
-        {
-            return Get(key, defaultValue);
-        }
-
         public RawNode GetNode(string key)
         {
             return new RawNode(Find(key));
@@ -66,16 +56,6 @@ namespace OEPFramework
             if (m_token is JArray || m_token is JObject)
                 return m_token.Children().Select(c => new RawNode(c is JProperty ? ((JProperty)c).Value : c));
             return Enumerable.Empty<RawNode>();
-        }
-
-        // An object's entries ordered by key.
-        public IEnumerable<KeyValuePair<string, RawNode>> GetSortedCollection()
-        {
-            var obj = m_token as JObject;
-            if (obj == null)
-                return Enumerable.Empty<KeyValuePair<string, RawNode>>();
-            return obj.Properties().OrderBy(p => p.Name, System.StringComparer.Ordinal)
-                .Select(p => new KeyValuePair<string, RawNode>(p.Name, new RawNode(p.Value))).ToList();
         }
 
         private T Get<T>(string key, T defaultValue)

@@ -28,12 +28,16 @@ namespace DraneTro.Async
 
         public T Get()
         {
-            if (!m_valid && m_pull != null) {
+            var evaluated = !m_valid && m_pull != null;
+            if (evaluated) {
                 // Read from outside any atom, it keeps itself up to date until Deactivate.
                 m_keepAlive |= !tracking;
                 Evaluate();
             }
             Track();
+            // A dependency changed while it was evaluated: whoever read it runs again.
+            if (evaluated && !m_valid)
+                InvalidateSubscribers();
             return m_value;
         }
 

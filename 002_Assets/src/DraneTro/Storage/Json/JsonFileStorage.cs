@@ -46,7 +46,7 @@ namespace DraneTro.Storage.Json
             var dir = Path.GetDirectoryName(m_path);
             if (!string.IsNullOrEmpty(dir))
                 Directory.CreateDirectory(dir);
-            File.WriteAllBytes(m_path, m_crypt.Encrypt(Encoding.UTF8.GetBytes(m_data.ToString())));
+            File.WriteAllBytes(m_path, m_crypt.Encrypt(Encoding.UTF8.GetBytes(m_data.ToString(Newtonsoft.Json.Formatting.None))));
         }
 
         // A missing file, or one that doesn't decrypt to JSON with this key, starts empty.

@@ -64,9 +64,9 @@ namespace Assets.game.logic.dailyBonus
 				return;
 			}
 			
-			// MinValue makes the elapsed time exceed any interval, so the first bonus is ready at
-			// once.
-			m_lastTime.value = DateTime.MinValue;
+			// Backdating by one full interval makes the first bonus ready at once, and unlike
+			// MinValue (the "no stored time" default) it survives a restart.
+			m_lastTime.value = DateTime.Now - TimeSpan.FromMinutes(GetAward().intervalMinutes);
 		}
 		
 		public Future<DailyBonusReward> Take()
