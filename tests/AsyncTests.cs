@@ -69,17 +69,21 @@ public class AsyncTests
     public void ForEachRunsInOrderOneAtATime()
     {
         var completers = new List<Completer>();
+        var started = new List<int>();
         var done = false;
-        Future.ForEach(new[] { 1, 2, 3 }, i => {
+        Future.ForEach(new[] { 3, 1, 2 }, i => {
             var c = new Completer();
             completers.Add(c);
+            started.Add(i);
             return c.future;
         }).Then(() => done = true);
 
         for (var i = 0; i < 3; i++) {
             Assert.Equal(i + 1, completers.Count);
+            Assert.False(done);
             completers[i].Complete();
         }
+        Assert.Equal(new[] { 3, 1, 2 }, started);
         Assert.True(done);
     }
 

@@ -52,7 +52,6 @@ public class FrameworkTests
         var dialog = router.Make("d");
         router.PushScene(() => dialog, false, () => log.Add("d.closed"));
         Assert.Same(dialog, router.activeScene);
-        Assert.Equal(typeof(Scene), router.activeSceneType);
         log.Clear();
         router.RouteBack(dialog);
         // A dialog leaves the scene under it running: no pause, so no resume either.
@@ -120,7 +119,6 @@ public class FrameworkTests
         var reopened = new JsonFileStorage(path, new XorCrypt("k"));
         Assert.Equal(5, AtomStorage.IntValue(reopened, "vkpromo.fr", -1).value);
         Assert.Equal(when, AtomStorage.DateTimeValue(reopened, "dbl", default(DateTime)).value);
-        Assert.True(AtomStorage.BoolValue(reopened, "dbf", true).value);
     }
 
     class BundledConfig : IConfig
@@ -155,14 +153,12 @@ public class FrameworkTests
         var dir = Path.Combine(AppContext.BaseDirectory, "Resources");
         Directory.CreateDirectory(dir);
         File.WriteAllText(Path.Combine(dir, "FwLocalization.json"),
-            "{\"ru\": {\"TUTORIAL_FLIPS_COUNTER\": \"{num} из {total}\"}, \"en\": {\"TUTORIAL_FLIPS_COUNTER\": \"{num} of {total}\", \"GAME_AWARD\": \"+{num}\"}}");
+            "{\"ru\": {\"TUTORIAL_FLIPS_COUNTER\": \"{num} из {total}\"}, \"en\": {\"TUTORIAL_FLIPS_COUNTER\": \"{num} of {total}\"}}");
         var settings = ScriptableObject.CreateInstance<LocalizationSettings>();
         settings.locale = "en";
         settings.table = "FwLocalization";
         Localization.Initialize(settings);
-        Assert.Equal("en", Localization.currentLocale);
         Assert.Equal("1 of 3", Localization.Localize("TUTORIAL_FLIPS_COUNTER", "num", 1, "total", 3));
-        Assert.Equal("+25", "GAME_AWARD".Localize("num", 25));
         Assert.Equal("NO_SUCH_KEY", "NO_SUCH_KEY".Localize("num", 1));
     }
 

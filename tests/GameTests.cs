@@ -169,8 +169,9 @@ public class GameTests
         var roulette = TestHost.Resolve<Roulette>();
         for (var i = 0; i < 5; i++)
             Assert.Equal("knife04", roulette.Spin().awardKey);
+        // Then toward knife13, App's second knife.
         account.GrantKnife("knife04");
-        Assert.NotEqual("knife04", roulette.Spin().awardKey);
+        Assert.Equal("knife13", roulette.Spin().awardKey);
     }
 
     [Fact]

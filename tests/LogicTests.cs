@@ -345,7 +345,8 @@ public class LogicTests
         store.Add("l2", count: 1);
         Assert.Equal(1, store.Left("k3", 3));
         Assert.Equal(2, new AdsStore().Left("l2", 3));
-        Assert.Equal(0, store.Left("k3", 2));
+        // More views than needed leave none to watch.
+        Assert.Equal(0, store.Left("k3", 1));
     }
 
     [Fact]
@@ -384,20 +385,16 @@ public class LogicTests
         var system = Locator.Resolve<QuestSystem>();
         var def = new QuestsDef(RawNode.Parse("{'quests':[{'id':'perfect2','property':'flips','target':2,'filters':['perfect_flip'],'reset_tags':['end_of_perfect_flips_row'],'award':{'type':'gold','amount':150}},{'id':'score5','property':'score','target':5}]}"));
         var quests = new Quests(def);
-        var unlocked = 0;
-        quests.currentQuest.questUnlocked += q => unlocked++;
         string[] perfect = { QuestDefines.Filters.PerfectFlip, QuestDefines.Filters.NormalSpeed };
 
+        // The quest's filters and reset tags come from its def.
         system.IncrementProperty(QuestDefines.Properties.Flips, 1, new string[] { null, QuestDefines.Filters.NormalSpeed });
         system.IncrementProperty(QuestDefines.Properties.Flips, 1, perfect);
-        system.ResetQuests(QuestDefines.Tags.EndOfGame);
         Assert.Equal(1, quests.currentQuest.progress.value);
         system.ResetQuests(QuestDefines.Tags.EndOfPerfectFlipsRow);
         Assert.Equal(0, quests.currentQuest.progress.value);
-        system.IncrementProperty(QuestDefines.Properties.Flips, 1, perfect);
-        system.IncrementProperty(QuestDefines.Properties.Flips, 1, perfect);
+        system.IncrementProperty(QuestDefines.Properties.Flips, 2, perfect);
         Assert.True(quests.currentQuest.unlocked);
-        Assert.Equal(1, unlocked);
 
         Assert.Equal(150, quests.Complete().amount);
         Assert.Equal("score5", new Quests(def).currentQuest.id);

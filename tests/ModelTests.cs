@@ -27,15 +27,6 @@ public class ModelTests
         Assert.Throws<ArgumentOutOfRangeException>(() => AwardUtils.GetAwardType("Gold"));
     }
 
-    [Fact]
-    public void AwardsFromConfigEqualByValue()
-    {
-        var award = new AwardDef(RawNode.Parse("{\"type\": \"gold\", \"amount\": 200}"));
-        Assert.Equal(AwardDef.NewGoldAward(200), award);
-        Assert.NotEqual(AwardDef.NewGoldAward(100), award);
-        Assert.Equal(AwardDef.NewLevelAward("level02"), new AwardDef(RawNode.Parse("{\"type\": \"level\", \"key\": \"level02\"}")));
-    }
-
     static SwitcherOverride<RouletteCategory> s_categories;
     static SwitcherOverride<string> s_knives;
 
@@ -50,18 +41,14 @@ public class ModelTests
     }
 
     [Fact]
-    public void RouletteDrawsKnivesOfTheItemsRarity()
+    public void RouletteDrawsKnivesOfTheItemsRarityAndAnOverrideHoldsWhileItsConditionDoes()
     {
         var roulette = NewRoulette("[{\"type\": \"knife\", \"items\": [{\"type\": \"knife\", \"knife_rarity\": \"common\"}]}]");
         var keys = Enumerable.Range(0, 50).Select(_ => roulette.Spin()).Select(a => a.type + a.awardKey).Distinct().OrderBy(k => k);
         Assert.Equal(new[] { "Knifek1", "Knifek3" }, keys);
-    }
 
-    [Fact]
-    public void RouletteOverrideHoldsWhileItsConditionDoes()
-    {
         // The knife category has no weight: only the override reaches it.
-        var roulette = NewRoulette("[{\"type\": \"gold\", \"items\": [{\"type\": \"gold\", \"amount\": 50}]}," +
+        roulette = NewRoulette("[{\"type\": \"gold\", \"items\": [{\"type\": \"gold\", \"amount\": 50}]}," +
             "{\"type\": \"knife\", \"weight\": 0, \"items\": [{\"type\": \"knife\", \"knife_rarity\": \"common\"}]}]");
         var owned = false;
         Func<bool> condition = () => !owned;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity IAP wrapper: every purchase answers unpaid unless a test says otherwise.
+// Stand-in for the Unity IAP wrapper: every purchase answers unpaid.
 using System;
 using DraneTro.Async;
 using UnityEngine;
@@ -7,8 +7,6 @@ namespace DraneTro.Purchasing.Unity
 {
     public class UnityStore : IStore
     {
-        private bool m_paidForTests;
-
         public event Action<string> productRestored;
 
         public bool isInitialized { get; private set; }
@@ -21,16 +19,11 @@ namespace DraneTro.Purchasing.Unity
 
         public Future BuyProduct(string productId)
         {
-            Debug.Log("UnityStore: " + productId + (m_paidForTests ? " paid" : " not paid"));
-            if (m_paidForTests)
-                return Future.Value();
+            Debug.Log("UnityStore: " + productId + " not paid");
             var completer = new Completer();
             completer.CompleteException(new StoreException(StoreError.UserError));
             return completer.future;
         }
-
-        // Tests only: purchases answer paid from now on.
-        public void SetPaidForTests(bool paid) => m_paidForTests = paid;
 
         // Tests only: the store reports a product the player already owns.
         public void RestoreForTests(string productId) => productRestored?.Invoke(productId);

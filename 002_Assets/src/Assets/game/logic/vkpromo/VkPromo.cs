@@ -209,6 +209,7 @@ namespace Assets.game.logic.vkpromo
 					.SetAttempts (5)
 					.SetPreferredLang(lang)
 					.OnComplete (responseString => {
+					m_log.Debug(responseString);
 					var response = UnityEngine.JsonUtility.FromJson<VKUserArrayResponse> (responseString);
 					completer.Complete (response.response.items);
 				})

@@ -361,7 +361,6 @@ namespace Assets.game.scenes.game
             {
                 switch (m_knifeState.value)
                 {
-                    // A knife put back at the start stands still until it settles into Freeze.
                     case Knife.State.BornStatic:
                     case Knife.State.Freeze:
                         return KnifeState.Freeze;

@@ -46,10 +46,7 @@ namespace Assets.game.scenes.game
         {
             base.OnDrop();
 
-            if (m_tutorialView)
-            {
-                m_tutorialView.HideAndDrop();
-            }
+            if (m_tutorialView) m_tutorialView.HideAndDrop();
         }
 
         protected override void OnPause()

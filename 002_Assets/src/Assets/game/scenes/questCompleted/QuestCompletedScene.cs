@@ -14,14 +14,18 @@ namespace Assets.game.scenes.questCompleted
     /// </summary>
     internal class QuestCompletedScene : SingleViewScene<ListView, ListModel>
     {
-        public QuestCompletedScene()
+        public QuestCompletedScene() : this("QUEST_COMPLETED")
+        {
+        }
+
+        protected QuestCompletedScene(string titleKey)
         {
             var quest = new QuestHelper();
             var def = Locator.Resolve<Quests>().currentDef;
             var award = def != null && def.award != null ? def.award.amount + " " + (def.award.awardKey ?? AwardUtils.GetAwardTypeKey(def.award.type)) : "";
             CreateView(ListView.PREFAB, new ListModel
             {
-                title = Atom.Value("QUEST_COMPLETED".Localize("title", quest.GetQuestLocalizedTitle())),
+                title = Atom.Value(titleKey.Localize("title", quest.GetQuestLocalizedTitle())),
                 text = Atom.Value(quest.GetQuestLocalizedDescription() + "\n" + award),
                 items = new[] { new ListItemModel("Close", "CLOSE", () => Back()) }
             });

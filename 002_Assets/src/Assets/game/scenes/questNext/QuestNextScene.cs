@@ -1,30 +1,11 @@
-using Assets.game.logic.quests;
-using Assets.game.model.shared.award;
-using Assets.game.scenes.helpers;
-using Assets.game.views.list;
-using DraneTro.Async;
-using DraneTro.Localization;
-using DraneTro.Unity;
+using Assets.game.scenes.questCompleted;
 
 namespace Assets.game.scenes.questNext
 {
-    /// <summary>
-    /// The quest's title, text and award; closing pops the scene, which completes the router's
-    /// future.
-    /// </summary>
-    internal class QuestNextScene : SingleViewScene<ListView, ListModel>
+    internal class QuestNextScene : QuestCompletedScene
     {
-        public QuestNextScene()
+        public QuestNextScene() : base("QUEST_NEXT")
         {
-            var quest = new QuestHelper();
-            var def = Locator.Resolve<Quests>().currentDef;
-            var award = def != null && def.award != null ? def.award.amount + " " + (def.award.awardKey ?? AwardUtils.GetAwardTypeKey(def.award.type)) : "";
-            CreateView(ListView.PREFAB, new ListModel
-            {
-                title = Atom.Value("QUEST_NEXT".Localize("title", quest.GetQuestLocalizedTitle())),
-                text = Atom.Value(quest.GetQuestLocalizedDescription() + "\n" + award),
-                items = new[] { new ListItemModel("Close", "CLOSE", () => Back()) }
-            });
         }
     }
 }
