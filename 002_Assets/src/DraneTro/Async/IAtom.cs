@@ -3,6 +3,5 @@ namespace DraneTro.Async
     public interface IAtom<out T>
     {
         T value { get; }
-        T Get();
     }
 }

@@ -1,25 +1,14 @@
 namespace DraneTro.Audio
 {
-    // Play and Stop on a default instance do nothing.
+    // The engine stand-in has no audio output: Play and Stop do nothing.
     public struct AudioPlayer
     {
-        private readonly AudioEvent m_event;
-
-        public AudioPlayer(AudioEvent audioEvent)
-        {
-            m_event = audioEvent;
-        }
-
         public void Play()
         {
-            if (m_event != null)
-                m_event.Play();
         }
 
         public void Stop()
         {
-            if (m_event != null)
-                m_event.Stop();
         }
     }
 }

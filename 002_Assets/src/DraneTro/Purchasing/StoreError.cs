@@ -2,10 +2,6 @@ namespace DraneTro.Purchasing
 {
     public enum StoreError
     {
-        Unknown,
-        NotInitialized,
-        ProductUnavailable,
-        PaymentDeclined,
         UserError
     }
 }

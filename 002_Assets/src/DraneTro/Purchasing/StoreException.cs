@@ -6,7 +6,7 @@ namespace DraneTro.Purchasing
     {
         public StoreError error { get; private set; }
 
-        public StoreException(StoreError error, string message = null) : base(message ?? error.ToString())
+        public StoreException(StoreError error) : base(error.ToString())
         {
             this.error = error;
         }

@@ -2,7 +2,5 @@ namespace DraneTro.Social
 {
     public class SocialAchievement
     {
-        public string id;
-        public bool completed;
     }
 }

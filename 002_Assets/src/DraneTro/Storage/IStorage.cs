@@ -2,7 +2,6 @@ namespace DraneTro.Storage
 {
     public interface IStorage
     {
-        bool Has(string key);
         T Get<T>(string key, T defaultValue = default(T));
         void Set<T>(string key, T value);
         void Remove(string key);

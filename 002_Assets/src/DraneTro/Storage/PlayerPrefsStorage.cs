@@ -5,14 +5,9 @@ namespace DraneTro.Storage
 {
     public class PlayerPrefsStorage : IStorage
     {
-        public bool Has(string key)
-        {
-            return PlayerPrefs.HasKey(key);
-        }
-
         public T Get<T>(string key, T defaultValue = default(T))
         {
-            return Has(key) ? JsonConvert.DeserializeObject<T>(PlayerPrefs.GetString(key)) : defaultValue;
+            return PlayerPrefs.HasKey(key) ? JsonConvert.DeserializeObject<T>(PlayerPrefs.GetString(key)) : defaultValue;
         }
 
         public void Set<T>(string key, T value)

@@ -5,7 +5,6 @@ namespace DraneTro.Switchers
     public interface ISwitcher<T>
     {
         void Add(T item, float weight = 1f);
-        void Clear();
         // The next pick among the items the filter accepts (all when null); default(T) when none.
         T Next(Func<T, bool> filter = null);
     }

@@ -25,11 +25,6 @@ namespace DraneTro.Switchers
             m_inner.Add(item, weight);
         }
 
-        public void Clear()
-        {
-            m_inner.Clear();
-        }
-
         public T Next(Func<T, bool> filter = null)
         {
             foreach (var item in m_overrides)

@@ -4,7 +4,6 @@ namespace DraneTro.Logging.Unity
     {
         public enum LogType
         {
-            None,
             Console
         }
 
@@ -12,8 +11,6 @@ namespace DraneTro.Logging.Unity
 
         public void Write(UnityEngine.LogType type, string logger, string message)
         {
-            if (logType != LogType.Console)
-                return;
             var text = "[" + logger + "] " + message;
             if (type == UnityEngine.LogType.Error)
                 UnityEngine.Debug.LogError(text);

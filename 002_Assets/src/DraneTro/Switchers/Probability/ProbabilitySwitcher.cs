@@ -14,11 +14,6 @@ namespace DraneTro.Switchers.Probability
             m_items.Add(new KeyValuePair<T, float>(item, weight));
         }
 
-        public void Clear()
-        {
-            m_items.Clear();
-        }
-
         public T Next(Func<T, bool> filter = null)
         {
             var items = m_items.FindAll(i => i.Value > 0 && (filter == null || filter(i.Key)));

@@ -14,11 +14,6 @@ namespace DraneTro.Switchers.Random
             m_items.Add(item);
         }
 
-        public void Clear()
-        {
-            m_items.Clear();
-        }
-
         public T Next(Func<T, bool> filter = null)
         {
             var items = filter == null ? m_items : m_items.FindAll(i => filter(i));

@@ -16,10 +16,6 @@ namespace DraneTro.Switchers.Single
         {
         }
 
-        public void Clear()
-        {
-        }
-
         public T Next(Func<T, bool> filter = null)
         {
             return m_value;
