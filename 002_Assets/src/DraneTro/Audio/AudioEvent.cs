@@ -2,9 +2,22 @@ using UnityEngine;
 
 namespace DraneTro.Audio
 {
-    // A named sound; the engine stand-in has no audio output.
+    // A named sound; the engine stand-in has no audio output, so the event only keeps its state.
     public class AudioEvent : ScriptableObject
     {
+        public AudioClip[] clips;
         public bool loop;
+
+        public bool playing { get; private set; }
+
+        public void Play()
+        {
+            playing = true;
+        }
+
+        public void Stop()
+        {
+            playing = false;
+        }
     }
 }
