@@ -1,4 +1,3 @@
-using Assets.game.model.shared.price;
 using OEPFramework;
 
 namespace Assets.game.model.level
@@ -7,13 +6,11 @@ namespace Assets.game.model.level
     {
         public readonly string id;
         public readonly string prefab;
-        public readonly PriceDef price;
 
         public LevelDef(RawNode node)
         {
             id = node.GetString("id");
             prefab = node.GetString("prefab");
-            price = node.CheckKey("price") ? new PriceDef(node.GetNode("price")) : null;
         }
     }
 }

@@ -15,7 +15,6 @@ namespace Assets.game.model.roulette
 
         public RouletteCategoryDef(RawNode node)
         {
-            type = node.GetString("type");
             items = node.GetNode("items").GetUnsortedCollection().Select(n => new RouletteItemDef(n)).ToArray();
             weight = node.GetFloat("weight", 1f);
         }

@@ -17,7 +17,6 @@ namespace Assets.game.model.roulette
         public RouletteItemDef(RawNode node)
         {
             type = node.GetString("type");
-            amountType = node.GetString("amount_type", "single");
             amount = node.GetFloat("amount", 1f);
             knifeRarity = node.GetString("knife_rarity", null);
             weight = node.GetFloat("weight", 1f);

@@ -10,7 +10,6 @@ namespace Assets.game.views.game
         IAtom<string> score { get; }
         IAtom<bool> canChangeSpeed { get; }
         IAtom<Sprite> skillIcon { get; }
-        IAtom<float> force { get; }
         Action onSettingsClick { get; }
         Action onSkillClick { get; }
     }

@@ -1,6 +1,5 @@
 using System;
 using DraneTro.Async;
-using UnityEngine;
 
 namespace Assets.game.views.vkPromo
 {
@@ -9,7 +8,6 @@ namespace Assets.game.views.vkPromo
         IAtom<bool> loginRequired { get; }
         IAtom<bool> canGrab { get; }
         IAtom<string> userName { get; }
-        IAtom<Texture2D> userAvatar { get; }
         IVKUserListModel userList { get; }
         IAtom<string> questMessage { get; }
         IAtom<string> questCounter { get; }
