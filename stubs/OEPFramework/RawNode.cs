@@ -9,7 +9,7 @@ namespace OEPFramework
     {
         private readonly JToken m_token;
 
-        public RawNode(JToken token)
+        private RawNode(JToken token)
         {
             m_token = token;
         }
@@ -66,10 +66,10 @@ namespace OEPFramework
             return token.Value<T>();
         }
 
-        private JToken Find(string key, char separator = '/')
+        private JToken Find(string key)
         {
             var token = m_token;
-            foreach (var part in key.Split(separator))
+            foreach (var part in key.Split('/'))
             {
                 if (token is JObject)
                     token = token[part];

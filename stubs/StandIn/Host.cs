@@ -3,7 +3,6 @@ using System;
 using System.Linq;
 using System.Text;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace StandIn;
@@ -35,15 +34,13 @@ public static class Host
 
     public static void Key(KeyCode key) => Input.Key(key);
 
-    // The first active object of that name with an enabled, interactable click handler (a Button) that no CanvasGroup
-    // blocks; listeners' exceptions reach the caller.
+    // The first active object of that name with an interactable Button; listeners' exceptions reach the caller.
     public static bool Click(string objectName)
     {
-        var handler = World.Objects().Where(go => go.name == objectName && CanvasGroup.Allows(go.transform, true))
-            .SelectMany(go => go.GetComponents<IPointerClickHandler>())
-            .FirstOrDefault(c => (c as Behaviour)?.enabled != false && (!(c is Selectable) || ((Selectable)c).IsInteractable()));
-        handler?.OnPointerClick(new PointerEventData { position = Input.mousePosition });
-        return handler != null;
+        var button = World.Objects().Where(go => go.name == objectName)
+            .SelectMany(go => go.GetComponents<Button>()).FirstOrDefault(b => b.interactable);
+        button?.onClick.Invoke();
+        return button != null;
     }
 
     public static void Pause(bool paused) => World.Broadcast(World.PAUSE, paused);
@@ -58,7 +55,7 @@ public static class Host
     public static string Describe()
     {
         var sb = new StringBuilder();
-        foreach (var c in World.Objects().Select(go => go.GetComponent<Canvas>()).Where(c => c != null && c.enabled && c.rootCanvas == c))
+        foreach (var c in World.Objects().Select(go => go.GetComponent<Canvas>()).Where(c => c != null && c.rootCanvas == c))
             Describe(c.gameObject, 0, sb);
         return sb.ToString();
     }
@@ -66,12 +63,12 @@ public static class Host
     static void Describe(GameObject go, int depth, StringBuilder sb)
     {
         if (!go.activeSelf) return;
-        var text = go.GetComponents<Graphic>().Where(g => g.enabled).Select(g => g.shownText).FirstOrDefault(t => !string.IsNullOrEmpty(t));
+        var text = go.GetComponents<Text>().Select(g => g.text).FirstOrDefault(t => !string.IsNullOrEmpty(t));
         var button = go.GetComponent<Button>();
-        bool clickable = button != null && button.enabled && button.IsInteractable();
+        bool clickable = button != null && button.interactable;
         if (depth == 0 || text != null || clickable)
             sb.Append(' ', depth * 2).Append(go.name).Append(text != null ? ": \"" + text.Replace("\n", "\\n") + "\"" : "")
                 .Append(clickable ? " [button]" : "").Append('\n');
-        foreach (Transform t in go.transform) Describe(t.gameObject, depth + 1, sb);
+        foreach (var t in go.transform.m_children) Describe(t.gameObject, depth + 1, sb);
     }
 }

@@ -16,22 +16,12 @@ public static class Application
     }
 
     public static string productName => "Knife";
-    public static string version => "1.0";
-    public static RuntimePlatform platform => RuntimePlatform.Android;
-    public static bool isEditor => false;
 
     public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
-
-    public static void Quit()
-    {
-        Debug.Log("Application.Quit");
-        StandIn.Host.Quit();
-    }
 }
 
 public static class Screen
 {
     public static int width => 1080;
     public static int height => 1920;
-    public static float dpi => 420;
 }

@@ -11,31 +11,12 @@ public class Component : Object
 
     public T GetComponent<T>() => m_gameObject.GetComponent<T>();
 
-    public Component GetComponent(System.Type type) => m_gameObject.GetComponent(type);
-
-    public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
-
-    public T GetComponentInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentInChildren<T>(includeInactive);
-
-    public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
 }
 
+// Nothing disables a component, so a Behaviour is enabled whenever its object is active.
 public class Behaviour : Component
 {
-    [SerializeField] bool m_Enabled = true;
-
-    public bool enabled
-    {
-        get => m_Enabled;
-        set
-        {
-            if (m_Enabled == value) return;
-            m_Enabled = value;
-            if (value) World.Enable(this); else World.Disable(this);
-        }
-    }
-
-    public bool isActiveAndEnabled => m_Enabled && gameObject.activeInHierarchy;
+    public bool isActiveAndEnabled => gameObject.activeInHierarchy;
 }
 
 public class MonoBehaviour : Behaviour { }

@@ -5,18 +5,14 @@ namespace UnityEngine;
 
 public static class Input
 {
-    static bool s_held, s_pendingDown, s_pendingUp, s_down, s_up, s_frameHeld;
+    static bool s_held, s_pendingDown, s_down, s_frameHeld;
     static Vector3 s_position;
     static HashSet<KeyCode> s_pendingKeys = new HashSet<KeyCode>(), s_keys = new HashSet<KeyCode>();
 
     public static Vector3 mousePosition => s_position;
-    public static int touchCount => 0;
 
     public static bool GetMouseButton(int button) => button == 0 && s_frameHeld;
     public static bool GetMouseButtonDown(int button) => button == 0 && s_down;
-    public static bool GetMouseButtonUp(int button) => button == 0 && s_up;
-    public static bool GetKey(KeyCode key) => s_keys.Contains(key);
-    public static bool GetKeyDown(KeyCode key) => s_keys.Contains(key);
     public static bool GetKeyUp(KeyCode key) => s_keys.Contains(key);
 
     internal static void Press(float x, float y)
@@ -28,20 +24,15 @@ public static class Input
 
     internal static void Move(float x, float y) => s_position = new Vector3(x, y, 0);
 
-    internal static void Release()
-    {
-        if (s_held) s_pendingUp = true;
-        s_held = false;
-    }
+    internal static void Release() => s_held = false;
 
     internal static void Key(KeyCode key) => s_pendingKeys.Add(key);
 
     internal static void NextFrame()
     {
         s_down = s_pendingDown;
-        s_up = s_pendingUp;
         s_frameHeld = s_held || s_down;
-        s_pendingDown = s_pendingUp = false;
+        s_pendingDown = false;
         var keys = s_keys;
         s_keys = s_pendingKeys;
         s_pendingKeys = keys;
@@ -50,8 +41,8 @@ public static class Input
 
     internal static void Reset()
     {
-        s_held = s_pendingDown = s_pendingUp = s_down = s_up = s_frameHeld = false;
-        s_position = Vector3.zero;
+        s_held = s_pendingDown = s_down = s_frameHeld = false;
+        s_position = default;
         s_pendingKeys.Clear();
         s_keys.Clear();
     }

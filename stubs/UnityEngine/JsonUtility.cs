@@ -10,21 +10,13 @@ namespace UnityEngine;
 
 public static class JsonUtility
 {
-    public static string ToJson(object obj) => ToJson(obj, false);
-
-    public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, Serial.Settings);
-
-    public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
-
-    public static object FromJson(string json, Type type)
+    public static T FromJson<T>(string json)
     {
-        if (string.IsNullOrEmpty(json)) return null;
-        var obj = Serial.New(type);
+        if (string.IsNullOrEmpty(json)) return default;
+        var obj = Serial.New(typeof(T));
         JsonConvert.PopulateObject(json, obj, Serial.Settings);
-        return obj;
+        return (T)obj;
     }
-
-    public static void FromJsonOverwrite(string json, object objectToOverwrite) => JsonConvert.PopulateObject(json, objectToOverwrite, Serial.Settings);
 }
 
 internal static class Serial

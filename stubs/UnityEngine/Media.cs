@@ -1,17 +1,9 @@
-// Stand-in for the Unity engine (Texture, Texture2D, Sprite, AudioClip, TextAsset): no pixels or sound, only names and text.
+// Stand-in for the Unity engine (Texture2D, Sprite, AudioClip, TextAsset): no pixels or sound, only names and text.
 namespace UnityEngine;
 
-public class Texture : Object
+public sealed class Texture2D : Object
 {
-    public int width { get; protected set; }
-    public int height { get; protected set; }
-}
-
-public sealed class Texture2D : Texture
-{
-    public Texture2D(int width, int height) { this.width = width; this.height = height; }
-
-    public bool LoadImage(byte[] data) => true;
+    public Texture2D(int width, int height) { }
 }
 
 public sealed class Sprite : Object { }

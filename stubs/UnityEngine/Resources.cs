@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.Resources): prefabs, assets and text from Resources/; art is a placeholder.
+// Stand-in for the Unity engine (UnityEngine.Resources): prefabs, assets and text from Resources/; a sprite is a placeholder.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,10 +15,9 @@ public static class Resources
 
     public static Object Load(string path) => Load(path, typeof(Object));
 
-    // Assets are cached by path (placeholders by type and path), as Unity returns the same object each time.
-    public static Object Load(string path, Type systemTypeInstance)
+    // Assets are cached by path (sprites by "Sprite:" and path), as Unity returns the same object each time.
+    internal static Object Load(string path, Type type)
     {
-        var type = systemTypeInstance;
         var file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
         Object asset;
         if (!s_cache.TryGetValue(path, out asset))
@@ -30,9 +29,9 @@ public static class Resources
         }
         if (asset is GameObject && typeof(Component).IsAssignableFrom(type)) return ((GameObject)asset).GetComponent(type);
         if (type.IsInstanceOfType(asset)) return asset;
-        if (type != typeof(Sprite) && type != typeof(Texture2D) && type != typeof(AudioClip)) return null;
-        if (!s_cache.TryGetValue(type.Name + ":" + path, out asset))
-            s_cache[type.Name + ":" + path] = asset = type == typeof(Sprite) ? new Sprite { name = path } : type == typeof(AudioClip) ? new AudioClip { name = path } : (Object)new Texture2D(1, 1) { name = path };
+        if (type != typeof(Sprite)) return null;
+        if (!s_cache.TryGetValue("Sprite:" + path, out asset))
+            s_cache["Sprite:" + path] = asset = new Sprite { name = path };
         return asset;
     }
 }
@@ -104,7 +103,7 @@ internal static class Prefab
         var t = value == "" ? s_root.transform : s_root.transform.Find(value);
         if (t == null) Debug.LogWarning("Prefab " + s_root.name + ": no object at " + value);
         if (t == null || type == typeof(GameObject)) return t?.gameObject;
-        return type.IsInstanceOfType(t.gameObject) ? t.gameObject : (Object)t.GetComponent(type);
+        return type.IsInstanceOfType(t.gameObject) ? t.gameObject : (Object)t.gameObject.GetComponent(type);
     }
 
     internal static Type FindType(string name)

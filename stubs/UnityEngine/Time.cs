@@ -7,29 +7,23 @@ public static class Time
     internal static float s_delta, s_fixedAcc;
     internal static bool s_inFixed;
 
-    public static float time { get; private set; }
     public static float deltaTime => s_inFixed ? fixedDeltaTime : s_delta;
     public static float unscaledTime { get; private set; }
     public static float unscaledDeltaTime { get; private set; }
     public static float timeScale { get; set; } = 1;
-    public static float fixedDeltaTime { get; set; } = 0.02f;
-    public static int frameCount { get; private set; }
+    public static float fixedDeltaTime => 0.02f;
 
     internal static void Advance()
     {
-        frameCount++;
         unscaledDeltaTime = FRAME;
         unscaledTime += FRAME;
         s_delta = FRAME * timeScale;
-        time += s_delta;
     }
 
     internal static void Reset()
     {
-        time = unscaledTime = unscaledDeltaTime = s_delta = s_fixedAcc = 0;
+        unscaledTime = unscaledDeltaTime = s_delta = s_fixedAcc = 0;
         s_inFixed = false;
         timeScale = 1;
-        fixedDeltaTime = 0.02f;
-        frameCount = 0;
     }
 }

@@ -1,23 +1,21 @@
 // Stand-in for the Unity engine (UnityEngine.Transform): the hierarchy; world values ignore parent rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine;
 
-public class Transform : Component, IEnumerable
+public class Transform : Component
 {
     internal Transform m_parent;
     internal readonly List<Transform> m_children = new List<Transform>();
     [SerializeField] Vector3 m_LocalPosition;
-    [SerializeField] Quaternion m_LocalRotation = Quaternion.identity;
-    [SerializeField] Vector3 m_LocalScale = Vector3.one;
+    [SerializeField] Vector3 m_LocalEulerAngles;
+    [SerializeField] Vector3 m_LocalScale = new Vector3(1, 1, 1);
 
     protected Transform() { }
 
     public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
-    public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
     public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
-    public Vector3 localEulerAngles { get => m_LocalRotation.eulerAngles; set => m_LocalRotation = Quaternion.Euler(value); }
+    public Vector3 localEulerAngles { get => m_LocalEulerAngles; set => m_LocalEulerAngles = value; }
 
     public Vector3 position
     {
@@ -25,10 +23,7 @@ public class Transform : Component, IEnumerable
         set => m_LocalPosition = m_parent != null ? value - m_parent.position : value;
     }
 
-    public Transform parent { get => m_parent; set => SetParent(value); }
-    public int childCount => m_children.Count;
-
-    public Transform GetChild(int index) => m_children[index];
+    public Transform parent => m_parent;
 
     internal List<Transform> Siblings() => m_parent != null ? m_parent.m_children : gameObject.m_asset ? new List<Transform>() : World.s_roots;
 
@@ -37,8 +32,6 @@ public class Transform : Component, IEnumerable
         m_parent = parent;
         Siblings().Add(this);
     }
-
-    public void SetParent(Transform parent) => SetParent(parent, true);
 
     public void SetParent(Transform parent, bool worldPositionStays)
     {
@@ -61,15 +54,4 @@ public class Transform : Component, IEnumerable
         }
         return t;
     }
-
-    public void SetSiblingIndex(int index)
-    {
-        var s = Siblings();
-        s.Remove(this);
-        s.Insert(Mathf.Clamp(index, 0, s.Count), this);
-    }
-
-    public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-
-    public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
 }

@@ -13,7 +13,7 @@ internal static class World
     static readonly string[] s_names = { "Awake", "OnEnable", "Start", "Update", "FixedUpdate", "LateUpdate", "OnDisable", "OnDestroy", "OnApplicationPause", "OnApplicationQuit" };
     static readonly Dictionary<Type, MethodInfo[]> s_methods = new Dictionary<Type, MethodInfo[]>();
     internal static readonly List<Transform> s_roots = new List<Transform>();
-    static readonly List<KeyValuePair<Object, float>> s_doomed = new List<KeyValuePair<Object, float>>();
+    static readonly List<Object> s_doomed = new List<Object>();
 
     // The most derived declaration wins, private or not, like Unity's message lookup.
     static MethodInfo Method(Type type, int msg)
@@ -90,27 +90,27 @@ internal static class World
         Time.Advance();
         Input.NextFrame();
         Phase(START);
-        for (Time.s_fixedAcc += Time.deltaTime; Time.fixedDeltaTime > 0 && Time.s_fixedAcc >= Time.fixedDeltaTime - 1e-5f; Time.s_fixedAcc -= Time.fixedDeltaTime)
+        for (Time.s_fixedAcc += Time.deltaTime; Time.s_fixedAcc >= Time.fixedDeltaTime - 1e-5f; Time.s_fixedAcc -= Time.fixedDeltaTime)
         {
             Time.s_inFixed = true;
             try { Phase(FIXED_UPDATE); } finally { Time.s_inFixed = false; }
         }
         Phase(UPDATE);
         Phase(LATE_UPDATE);
-        Predicate<KeyValuePair<Object, float>> due = p => p.Value <= Time.time + 1e-4f;
-        for (var now = s_doomed.FindAll(due); now.Count > 0; now = s_doomed.FindAll(due))
+        while (s_doomed.Count > 0)
         {
-            s_doomed.RemoveAll(due);
-            foreach (var p in now) DestroyNow(p.Key);
+            var now = s_doomed.ToArray();
+            s_doomed.Clear();
+            foreach (var o in now) DestroyNow(o);
         }
     }
 
-    internal static void Destroy(Object o, float t)
+    internal static void Destroy(Object o)
     {
-        if (o) s_doomed.Add(new KeyValuePair<Object, float>(o, Time.time + t));
+        if (o) s_doomed.Add(o);
     }
 
-    internal static void DestroyNow(Object o)
+    static void DestroyNow(Object o)
     {
         var go = o as GameObject;
         var c = o as Component;
@@ -158,12 +158,11 @@ internal static class World
     internal static Object Clone(Object original, Transform parent, bool worldStays)
     {
         if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-        var src = original as GameObject ?? (original as Component)?.gameObject;
+        var src = original as GameObject ?? ((Component)original).gameObject;
         var map = new Dictionary<Object, Object>();
-        var root = src != null ? CopyTree(src, map) : null;
-        var copy = src != null ? map[original] : original.Copy();
-        copy.name = (src ?? original).name + "(Clone)";
-        if (src == null) return copy;
+        var root = CopyTree(src, map);
+        var copy = map[original];
+        copy.name = src.name + "(Clone)";
         foreach (var p in map)
             if (p.Key is Component)
                 foreach (var f in Serial.Fields(p.Key.GetType())) f.SetValue(p.Value, CopyValue(f.GetValue(p.Key), map));

@@ -14,7 +14,7 @@ namespace VK.Sdk
                 return new VKRequest(() =>
                 {
                     var friends = returnFriends ? G.friends.Where(G.HasGame).Select(u => u.id).ToArray() : null;
-                    var items = appId == VKSdk.appId ? new[] { new { id = appId, friends } } : new object[0];
+                    var items = appId == VKSdk.appId ? new[] { new { friends } } : new object[0];
                     return G.Json(new { count = items.Length, items });
                 });
             }

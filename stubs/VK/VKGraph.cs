@@ -29,8 +29,8 @@ namespace VK.Sdk
 
         public static bool joined
         {
-            get { return PlayerPrefs.GetInt("VKSdk.joined", 0) == 1; }
-            set { PlayerPrefs.SetInt("VKSdk.joined", value ? 1 : 0); }
+            get { return PlayerPrefs.GetString("VKSdk.joined") == "1"; }
+            set { PlayerPrefs.SetString("VKSdk.joined", value ? "1" : "0"); }
         }
 
         public static bool HasGame(VKUser user) => scores.ContainsKey(user.id);

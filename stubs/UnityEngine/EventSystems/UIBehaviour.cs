@@ -1,23 +1,9 @@
-// Stand-in for the Unity engine (UIBehaviour, IPointerClickHandler, PointerEventData): StandIn.Host.Click calls OnPointerClick.
+// Stand-in for the Unity engine (UIBehaviour): the base of the UI components.
 namespace UnityEngine.EventSystems;
 
 public abstract class UIBehaviour : MonoBehaviour
 {
     protected virtual void Awake() { }
     protected virtual void OnEnable() { }
-    protected virtual void Start() { }
     protected virtual void OnDisable() { }
-    protected virtual void OnDestroy() { }
-
-    public virtual bool IsActive() => isActiveAndEnabled;
-}
-
-public interface IPointerClickHandler
-{
-    void OnPointerClick(PointerEventData eventData);
-}
-
-public class PointerEventData
-{
-    public Vector2 position { get; set; }
 }

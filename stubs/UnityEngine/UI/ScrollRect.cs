@@ -14,19 +14,11 @@ public class ScrollRect : UIBehaviour
     Vector2 m_last;
 
     [field: SerializeField] public RectTransform content { get; set; }
-    [field: SerializeField] public RectTransform viewport { get; set; }
     [field: SerializeField] public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
-    public Vector2 normalizedPosition
-    {
-        get => new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition);
-        set { SetPosition(0, value.x); SetPosition(1, value.y); }
-    }
-
-    public float horizontalNormalizedPosition { get => GetPosition(0); set => SetPosition(0, value); }
     public float verticalNormalizedPosition { get => GetPosition(1); set => SetPosition(1, value); }
 
-    float Hidden(int axis) => content.rect.size[axis] - (viewport != null ? viewport : (RectTransform)transform).rect.size[axis];
+    float Hidden(int axis) => content.rect.size[axis] - ((RectTransform)transform).rect.size[axis];
 
     float GetPosition(int axis)
     {
@@ -39,7 +31,7 @@ public class ScrollRect : UIBehaviour
     void SetPosition(int axis, float value)
     {
         if (content == null) return;
-        float hidden = Mathf.Max(0, Hidden(axis));
+        float hidden = Math.Max(0, Hidden(axis));
         var p = content.anchoredPosition;
         p[axis] = axis == 0 ? -value * hidden : (1 - value) * hidden;
         content.anchoredPosition = p;
@@ -50,7 +42,7 @@ public class ScrollRect : UIBehaviour
     {
         if (content == null || content.anchoredPosition == m_last) return;
         m_last = content.anchoredPosition;
-        onValueChanged.Invoke(normalizedPosition);
+        onValueChanged.Invoke(new Vector2(GetPosition(0), GetPosition(1)));
     }
 
     protected override void OnEnable()

@@ -18,7 +18,6 @@ namespace VK.Sdk.Api.Model
         [Serializable]
         public class App
         {
-            public int id;
             public string[] friends;
         }
     }
