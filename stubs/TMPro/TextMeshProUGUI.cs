@@ -1,8 +1,9 @@
 // Stand-in for the Unity engine's TextMesh Pro (TextMeshProUGUI): keeps the text; the game only imports the namespace.
 using UnityEngine.UI;
 
-namespace TMPro;
-
-public class TextMeshProUGUI : Text
+namespace TMPro
 {
+    public class TextMeshProUGUI : Text
+    {
+    }
 }

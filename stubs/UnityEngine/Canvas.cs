@@ -1,20 +1,21 @@
 // Stand-in for the Unity engine (Canvas, CanvasGroup): a UI root and group flags; nothing is drawn.
-namespace UnityEngine;
-
-public sealed class Canvas : Behaviour
+namespace UnityEngine
 {
-    public Canvas rootCanvas
+    public sealed class Canvas : Behaviour
     {
-        get
+        public Canvas rootCanvas
         {
-            Canvas top = null;
-            for (var t = transform; t != null; t = t.parent) top = t.GetComponent<Canvas>() ?? top;
-            return top;
+            get
+            {
+                Canvas top = null;
+                for (var t = transform; t != null; t = t.parent) top = t.GetComponent<Canvas>() ?? top;
+                return top;
+            }
         }
     }
-}
 
-public sealed class CanvasGroup : Behaviour
-{
-    [field: SerializeField] public float alpha { get; set; } = 1;
+    public sealed class CanvasGroup : Behaviour
+    {
+        [field: SerializeField] public float alpha { get; set; } = 1;
+    }
 }

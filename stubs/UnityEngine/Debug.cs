@@ -1,12 +1,13 @@
 // Stand-in for the Unity engine (UnityEngine.Debug): logs to the console (warnings and errors to standard error).
 using System;
 
-namespace UnityEngine;
-
-public static class Debug
+namespace UnityEngine
 {
-    public static void Log(object message) => Console.WriteLine(message);
-    public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
-    public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
-    public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
+    public static class Debug
+    {
+        public static void Log(object message) => Console.WriteLine(message);
+        public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
+        public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
+        public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
+    }
 }

@@ -1,9 +1,10 @@
 // Stand-in for the Unity engine (UIBehaviour): the base of the UI components.
-namespace UnityEngine.EventSystems;
-
-public abstract class UIBehaviour : MonoBehaviour
+namespace UnityEngine.EventSystems
 {
-    protected virtual void Awake() { }
-    protected virtual void OnEnable() { }
-    protected virtual void OnDisable() { }
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        protected virtual void Awake() { }
+        protected virtual void OnEnable() { }
+        protected virtual void OnDisable() { }
+    }
 }

@@ -3,17 +3,18 @@ using System;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 
-namespace UnityEngine.UI;
-
-public class Selectable : UIBehaviour
+namespace UnityEngine.UI
 {
-    [field: SerializeField] public bool interactable { get; set; } = true;
-}
+    public class Selectable : UIBehaviour
+    {
+        [field: SerializeField] public bool interactable { get; set; } = true;
+    }
 
-public class Button : Selectable
-{
-    [Serializable]
-    public class ButtonClickedEvent : UnityEvent { }
+    public class Button : Selectable
+    {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent { }
 
-    [field: SerializeField] public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        [field: SerializeField] public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+    }
 }

@@ -1,9 +1,10 @@
 // Stand-in for the Unity engine (UI Text): state only, nothing drawn.
 using UnityEngine.EventSystems;
 
-namespace UnityEngine.UI;
-
-public class Text : UIBehaviour
+namespace UnityEngine.UI
 {
-    [field: SerializeField] public virtual string text { get; set; } = "";
+    public class Text : UIBehaviour
+    {
+        [field: SerializeField] public virtual string text { get; set; } = "";
+    }
 }
