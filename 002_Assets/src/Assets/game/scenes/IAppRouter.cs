@@ -7,6 +7,7 @@ namespace Assets.game.scenes
 {
     interface IAppRouter
     {
+        IAppScene activeScene { get; }
         void RouteBack(IAppScene scene);
         /// <summary>
         /// Overlay is the default unless a caller passes false.

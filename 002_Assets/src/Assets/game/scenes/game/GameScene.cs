@@ -386,7 +386,7 @@ namespace Assets.game.scenes.game
             GameModel result = new GameModel();
 
             // A speed model is built for every known mode, not just the ones this knife has. The
-            // buttons for modes the knife lacks show as disabled.
+            // buttons for modes the knife lacks show as locked.
             result.speeds = KnifeUtils.AllKnifeModes.Select(mode => CreateSpeedModel(mode)).ToArray();
             result.score = Atom.Func(() => m_score.value.ToString());
             // The speed can be changed only while the knife is standing still.
@@ -494,6 +494,12 @@ namespace Assets.game.scenes.game
 
         protected virtual void UpdateInput()
         {
+            // The round takes the pointer only while no other screen is over it.
+            if (router.activeScene != this)
+            {
+                return;
+            }
+
             m_input.Update();
 
             // Only the Throw state acts here. The flip counter is cleared before the throw so it
@@ -546,6 +552,7 @@ namespace Assets.game.scenes.game
         protected virtual void BeforeThrow()
         {
             m_flipCountAfterLastThrow = 0;
+            m_gameView.ClearMessages();
         }
 
         protected virtual void OnKnifeThrowing()
@@ -556,6 +563,8 @@ namespace Assets.game.scenes.game
         protected virtual void OnKnifeReset()
         {
             m_isResults = false;
+            m_gameView.ClearMessages();
+            m_backgroundView.ClearStatus();
 
             m_quests.OnGameStart();
             m_ads.OnGameStarted();

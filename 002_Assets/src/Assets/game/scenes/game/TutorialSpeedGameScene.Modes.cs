@@ -5,7 +5,9 @@ namespace Assets.game.scenes.game
 {
     internal partial class TutorialSpeedGameScene
     {
-        // The knife's modes other than the one the round starts in, in KnifeUtils.AllKnifeModes order.
+        /// <summary>
+        /// The knife's modes other than the one the round starts in, in KnifeUtils.AllKnifeModes order.
+        /// </summary>
         private KnifeMode[] GetTutorialModes()
         {
             var modes = m_game.knifeDef.modes;

@@ -40,6 +40,11 @@ namespace Assets.game.scenes.roulette
             get { return true; }
         }
 
+        protected override bool? ticketsVisible
+        {
+            get { return true; }
+        }
+
         private Future Spin(Future paid)
         {
             return paid.Then(() =>

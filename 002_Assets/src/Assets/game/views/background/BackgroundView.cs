@@ -1,3 +1,4 @@
+using DraneTro.Localization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -28,22 +29,25 @@ namespace Assets.game.views.background
 
         public void OnKnifeFlying()
         {
-            m_status.text = "Flying";
+            m_status.text = "GAME_STATUS_FLYING".Localize();
         }
 
         public void OnKnifeFree(Vector2 point)
         {
-            m_status.text = "Fell";
         }
 
         public void OnKnifeFreeze(Vector2 point)
         {
-            m_status.text = "Stuck";
+        }
+
+        public void ClearStatus()
+        {
+            m_status.text = "";
         }
 
         public void OnGrounded(bool success, bool perfect)
         {
-            m_status.text = success ? (perfect ? "Perfect landing" : "Landed") : "Missed";
+            m_status.text = (success ? (perfect ? "GAME_STATUS_PERFECT" : "GAME_STATUS_LANDED") : "GAME_STATUS_MISSED").Localize();
         }
     }
 }

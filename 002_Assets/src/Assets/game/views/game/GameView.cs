@@ -1,4 +1,6 @@
+using System.Linq;
 using Assets.game.model.knife;
+using DraneTro.Localization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,7 +11,11 @@ namespace Assets.game.views.game
         [SerializeField] Text m_score;
         [SerializeField] Text m_message;
         [SerializeField] Text m_award;
+        [SerializeField] Text m_soClose;
+        [SerializeField] Text m_skillUsed;
+        [SerializeField] Text m_questCompleted;
         [SerializeField] GameObject m_speedsPanel;
+        [SerializeField] Button m_openSpeeds;
         [SerializeField] Button[] m_speeds;
         [SerializeField] Button m_settings;
         [SerializeField] Button m_skill;
@@ -23,6 +29,7 @@ namespace Assets.game.views.game
                 var speed = model.speeds[i];
                 m_speeds[i].onClick.AddListener(() => speed.onSpeedClick());
             }
+            m_openSpeeds.onClick.AddListener(() => SetSpeedsOpened(true));
             m_settings.onClick.AddListener(() => model.onSettingsClick());
             m_skill.onClick.AddListener(() => model.onSkillClick());
         }
@@ -31,6 +38,7 @@ namespace Assets.game.views.game
         {
             foreach (var button in m_speeds)
                 button.onClick.RemoveAllListeners();
+            m_openSpeeds.onClick.RemoveAllListeners();
             m_settings.onClick.RemoveAllListeners();
             m_skill.onClick.RemoveAllListeners();
         }
@@ -42,9 +50,12 @@ namespace Assets.game.views.game
             for (var i = 0; i < m_speeds.Length; i++)
             {
                 var speed = model.speeds[i];
-                m_speeds[i].interactable = canChange && speed.enabled.value;
-                m_speeds[i].GetComponent<Text>().text = KnifeUtils.AllKnifeModes[i] + (speed.active.value ? " *" : "");
+                var label = KnifeUtils.AllKnifeModes[i] + (speed.active.value ? " *" : "");
+                m_speeds[i].interactable = canChange;
+                m_speeds[i].GetComponent<Text>().text = speed.enabled.value ? label : "GAME_SPEED_LOCKED".Localize("speed", label);
             }
+            m_openSpeeds.gameObject.SetActive(model.speeds.Count(s => s.enabled.value) > 1);
+            m_openSpeeds.interactable = canChange;
             m_skill.gameObject.SetActive(model.skillIcon.value != null);
         }
 
@@ -53,39 +64,45 @@ namespace Assets.game.views.game
             m_speedsPanel.SetActive(opened);
         }
 
+        public void ClearMessages()
+        {
+            foreach (var text in new[] { m_message, m_award, m_soClose, m_skillUsed, m_questCompleted })
+                text.text = "";
+        }
+
         public void OnFlip(int flipsSinceThrow)
         {
-            Message("Flip x" + flipsSinceThrow);
+            Message("GAME_FLIP".Localize("num", flipsSinceThrow));
         }
 
         public void OnSoClose()
         {
-            Message("So close!");
+            m_soClose.text = "GAME_SO_CLOSE".Localize();
         }
 
         public void OnFailFlip()
         {
-            Message("Fail");
+            Message("GAME_FAIL".Localize());
         }
 
         public void OnSkillUsed()
         {
-            Message("Skill!");
+            m_skillUsed.text = "GAME_SKILL".Localize();
         }
 
         public void OnPerfectFlip(int flips, int perfectRow)
         {
-            Message("Perfect x" + perfectRow);
+            Message("GAME_PERFECT".Localize("num", perfectRow));
         }
 
         public void OnScoreStep(int extraStep)
         {
-            Message("Step +" + extraStep);
+            Message("GAME_STEP".Localize("num", extraStep));
         }
 
         public void OnSuccessFlip()
         {
-            Message("Nice!");
+            Message("GAME_NICE".Localize());
         }
 
         public void OnAward(string text)
@@ -95,7 +112,7 @@ namespace Assets.game.views.game
 
         public void OnQuestCompleted()
         {
-            Message("Quest completed!");
+            m_questCompleted.text = "GAME_QUEST_COMPLETED".Localize();
         }
 
         public void OnCustomText(string text)

@@ -1,4 +1,5 @@
 using System;
+using DraneTro.Localization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -40,9 +41,9 @@ namespace Assets.game.views.gameResult
         protected override void Render()
         {
             m_score.text = model.score.value;
-            m_bestScore.text = "Best " + model.bestScore.value;
+            m_bestScore.text = "GAME_RESULT_BEST".Localize("num", model.bestScore.value);
             var progress = Mathf.RoundToInt(model.questProgress.value * 100);
-            m_quest.text = model.questTitle.value + " " + model.questNumber.value + ": " + model.questText.value + " (" + progress + "%)";
+            m_quest.text = "GAME_RESULT_QUEST".Localize("title", model.questTitle.value, "number", model.questNumber.value, "text", model.questText.value, "progress", progress);
             m_adsAward.text = model.adsAward.value;
             m_roulette.interactable = model.canSpinRoulette.value;
             m_ads.gameObject.SetActive(model.isAdsAwailable.value);
@@ -52,7 +53,7 @@ namespace Assets.game.views.gameResult
 
         public void OnSkillUsed()
         {
-            m_skillAds.text = "Skill bonus!";
+            m_skillAds.text = "GAME_RESULT_SKILL_BONUS".Localize();
         }
 
         static void Listen(Button button, Func<Action> action)

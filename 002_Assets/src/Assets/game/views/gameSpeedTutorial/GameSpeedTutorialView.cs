@@ -1,4 +1,5 @@
 using Assets.game.model.knife;
+using DraneTro.Localization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -10,7 +11,7 @@ namespace Assets.game.views.gameSpeedTutorial
 
         public void SetSpeed(int speedIndex)
         {
-            m_text.text = "Tap the " + (KnifeMode)speedIndex + " speed";
+            m_text.text = "TUTORIAL_SPEED_TAP".Localize("speed", (KnifeMode)speedIndex);
         }
     }
 }

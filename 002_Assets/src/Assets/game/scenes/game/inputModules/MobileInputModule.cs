@@ -20,8 +20,10 @@ namespace Assets.game.scenes.game.inputModules
             m_startY = Input.mousePosition.y;
         }
 
-        // The drag is measured in reference pixels, so the same gesture gives the same force on
-        // any screen: dragging half a 1920 reference height with a multiplier of 2 gives 1920.
+        /// <summary>
+        /// The drag is measured in reference pixels, so the same gesture gives the same force on
+        /// any screen: dragging half a 1920 reference height with a multiplier of 2 gives 1920.
+        /// </summary>
         protected override float Charge(float force01)
         {
             float scale = m_referenceHeight > 0f ? m_referenceHeight / Screen.height : 1f;

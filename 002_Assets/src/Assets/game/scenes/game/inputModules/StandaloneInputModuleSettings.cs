@@ -6,7 +6,9 @@ namespace Assets.game.scenes.game.inputModules
 {
     public class StandaloneInputModuleSettings : ScriptableObject
     {
-        // The share of full force gained per second held, one per mode in KnifeUtils.AllKnifeModes order.
+        /// <summary>
+        /// The share of full force gained per second held, one per mode in KnifeUtils.AllKnifeModes order.
+        /// </summary>
         public float[] chargeRates = { 0.6f, 0.8f, 1f, 1.2f };
 
         public float GetChargeRate(KnifeMode mode)
