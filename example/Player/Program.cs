@@ -3,8 +3,10 @@ using System.Globalization;
 using StandIn;
 using UnityEngine;
 
-// The host's part of the game: the objects of the game's first Unity scene, then commands from
-// standard input, one a line, until its end.
+/// <summary>
+/// The host's part of the game: the objects of the game's first Unity scene, then commands from
+/// standard input, one a line, until its end.
+/// </summary>
 static class Program
 {
     const float PointerX = 540f, PointerY = 960f;

@@ -50,7 +50,9 @@ namespace OEPFramework
             return GetNode(key).GetUnsortedCollection().Select(n => n.m_token.Value<string>()).ToArray();
         }
 
-        // Array items, or an object's values in file order.
+        /// <summary>
+        /// Array items, or an object's values in file order.
+        /// </summary>
         public IEnumerable<RawNode> GetUnsortedCollection()
         {
             if (m_token is JArray || m_token is JObject)

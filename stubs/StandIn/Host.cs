@@ -34,7 +34,9 @@ namespace StandIn
 
         public static void Key(KeyCode key) => Input.Key(key);
 
-        // The first active object of that name with an interactable Button; listeners' exceptions reach the caller.
+        /// <summary>
+        /// The first active object of that name with an interactable Button; listeners' exceptions reach the caller.
+        /// </summary>
         public static bool Click(string objectName)
         {
             var button = World.Objects().Where(go => go.name == objectName)
@@ -51,7 +53,9 @@ namespace StandIn
             PlayerPrefs.Save();
         }
 
-        // Each root canvas, then, indented by depth, every active object under it that shows text or an interactable button.
+        /// <summary>
+        /// Each root canvas, then, indented by depth, every active object under it that shows text or an interactable button.
+        /// </summary>
         public static string Describe()
         {
             var sb = new StringBuilder();

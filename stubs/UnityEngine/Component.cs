@@ -13,7 +13,9 @@ namespace UnityEngine
 
     }
 
-    // Nothing disables a component, so a Behaviour is enabled whenever its object is active.
+    /// <summary>
+    /// Nothing disables a component, so a Behaviour is enabled whenever its object is active.
+    /// </summary>
     public class Behaviour : Component
     {
         public bool isActiveAndEnabled => gameObject.activeInHierarchy;

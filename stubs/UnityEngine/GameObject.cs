@@ -11,7 +11,9 @@ namespace UnityEngine
         internal readonly List<Component> m_components = new List<Component>();
         internal readonly RectTransform m_transform;
         internal bool m_activeSelf = true;
-        // An asset (a loaded prefab or a clone being built) is outside the scene: never active, never updated.
+        /// <summary>
+        /// An asset (a loaded prefab or a clone being built) is outside the scene: never active, never updated.
+        /// </summary>
         internal bool m_asset;
 
         public GameObject(string name) : this(name, false) => World.s_roots.Add(m_transform);

@@ -40,7 +40,9 @@ namespace UnityEngine
                 && !t.ContainsGenericParameters && (t.Namespace == null || !t.Namespace.StartsWith("System"));
         }
 
-        // Public or [SerializeField] instance fields, base class first, of types Unity serializes.
+        /// <summary>
+        /// Public or [SerializeField] instance fields, base class first, of types Unity serializes.
+        /// </summary>
         internal static List<FieldInfo> Fields(Type type)
         {
             List<FieldInfo> list;
@@ -80,7 +82,9 @@ namespace UnityEngine
             }
         }
 
-        // Engine objects in JSON are references: "res:Path" (a Resources asset) or, inside a prefab, a path from its root.
+        /// <summary>
+        /// Engine objects in JSON are references: "res:Path" (a Resources asset) or, inside a prefab, a path from its root.
+        /// </summary>
         class ObjectRef : JsonConverter
         {
             public override bool CanConvert(Type objectType) => typeof(Object).IsAssignableFrom(objectType);

@@ -14,7 +14,9 @@ namespace UnityEngine
         public static int RoundToInt(float f) => (int)Math.Round(f);
     }
 
-    // KnifeState and DailyBonusReward alias it (using Random = UnityEngine.Random) without calling it.
+    /// <summary>
+    /// KnifeState and DailyBonusReward alias it (using Random = UnityEngine.Random) without calling it.
+    /// </summary>
     public static class Random
     {
     }

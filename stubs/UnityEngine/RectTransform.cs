@@ -15,7 +15,9 @@ namespace UnityEngine
 
         public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
 
-        // Anchors are centred, so a rect is its sizeDelta; a root canvas is the screen.
+        /// <summary>
+        /// Anchors are centred, so a rect is its sizeDelta; a root canvas is the screen.
+        /// </summary>
         public Rect rect => parent == null && GetComponent<Canvas>() != null ? new Rect(Screen.width, Screen.height) : new Rect(m_SizeDelta.x, m_SizeDelta.y);
     }
 }

@@ -15,7 +15,9 @@ namespace UnityEngine
 
         public static Object Load(string path) => Load(path, typeof(Object));
 
-        // Assets are cached by path (sprites by "Sprite:" and path), as Unity returns the same object each time.
+        /// <summary>
+        /// Assets are cached by path (sprites by "Sprite:" and path), as Unity returns the same object each time.
+        /// </summary>
         internal static Object Load(string path, Type type)
         {
             var file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
@@ -82,7 +84,9 @@ namespace UnityEngine
             return go;
         }
 
-        // A serialized field by its name, else a property with a public setter (Text.text, Image.sprite, enabled).
+        /// <summary>
+        /// A serialized field by its name, else a property with a public setter (Text.text, Image.sprite, enabled).
+        /// </summary>
         static void Fill(Component c, JObject json, string path)
         {
             foreach (var p in json.Properties())

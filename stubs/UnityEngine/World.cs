@@ -15,7 +15,9 @@ namespace UnityEngine
         internal static readonly List<Transform> s_roots = new List<Transform>();
         static readonly List<Object> s_doomed = new List<Object>();
 
-        // The most derived declaration wins, private or not, like Unity's message lookup.
+        /// <summary>
+        /// The most derived declaration wins, private or not, like Unity's message lookup.
+        /// </summary>
         static MethodInfo Method(Type type, int msg)
         {
             MethodInfo[] ms;
@@ -30,7 +32,9 @@ namespace UnityEngine
             return ms[msg];
         }
 
-        // Like Unity, an exception in a message is logged and the frame goes on.
+        /// <summary>
+        /// Like Unity, an exception in a message is logged and the frame goes on.
+        /// </summary>
         internal static void Send(Object o, int msg, object arg = null)
         {
             var m = Method(o.GetType(), msg);
@@ -189,8 +193,10 @@ namespace UnityEngine
             foreach (var t in go.m_transform.m_children) SetAsset(t.gameObject, asset);
         }
 
-        // References into the cloned tree point at the clones; serializable plain classes are copied field by field
-        // (so a UnityEvent copy has no runtime listeners, as in Unity); other objects are shared.
+        /// <summary>
+        /// References into the cloned tree point at the clones; serializable plain classes are copied field by field
+        /// (so a UnityEvent copy has no runtime listeners, as in Unity); other objects are shared.
+        /// </summary>
         static object CopyValue(object v, Dictionary<Object, Object> map)
         {
             Object mapped;

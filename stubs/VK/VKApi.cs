@@ -26,7 +26,9 @@ namespace VK.Sdk
                     .OrderByDescending(u => G.scores[u.id]).ToArray(), 0, int.MaxValue));
             }
 
-            // "invite": friends who don't have the game; "request": friends who do.
+            /// <summary>
+            /// "invite": friends who don't have the game; "request": friends who do.
+            /// </summary>
             public static VKRequest getFriendsList(bool extended, int count, int offset, string type, string[] fields)
             {
                 return new VKRequest(() => Users(G.friends.Where(u => G.HasGame(u) == (type == "request")).ToArray(), offset, count));
@@ -45,7 +47,9 @@ namespace VK.Sdk
 
         public static class groups
         {
-            // The players of the game are members; the player becomes one by joining.
+            /// <summary>
+            /// The players of the game are members; the player becomes one by joining.
+            /// </summary>
             public static VKRequest isMember(int groupId, string userId)
             {
                 return new VKRequest(() => groupId != G.GROUP_ID ? G.BAD_PARAM
@@ -66,7 +70,9 @@ namespace VK.Sdk
 
         public static class users
         {
-            // No ids: the signed-in player, as in VK.
+            /// <summary>
+            /// No ids: the signed-in player, as in VK.
+            /// </summary>
             public static VKRequest get(string userIds, string[] fields, string nameCase)
             {
                 var ids = (userIds ?? G.ME).Split(',');

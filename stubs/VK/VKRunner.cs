@@ -25,7 +25,9 @@ namespace VK.Sdk
                 m_ready.Dequeue()();
         }
 
-        // Posted up to now: runs at the next frame's Update.
+        /// <summary>
+        /// Posted up to now: runs at the next frame's Update.
+        /// </summary>
         private void LateUpdate()
         {
             m_posted.ForEach(m_ready.Enqueue);

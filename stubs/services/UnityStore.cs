@@ -25,7 +25,9 @@ namespace DraneTro.Purchasing.Unity
             return completer.future;
         }
 
-        // Tests only: the store reports a product the player already owns.
+        /// <summary>
+        /// Tests only: the store reports a product the player already owns.
+        /// </summary>
         public void RestoreForTests(string productId) => productRestored?.Invoke(productId);
     }
 }

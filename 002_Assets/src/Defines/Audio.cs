@@ -8,7 +8,9 @@ namespace Defines
         public const string KNIFE_GROUND_SUCCESS = "System/Audio/knife_ground_success";
         public const string PERFECT_FLIP = "System/Audio/perfect_flip";
 
-        // One fly loop per knife mode, in KnifeUtils.AllKnifeModes order.
+        /// <summary>
+        /// One fly loop per knife mode, in KnifeUtils.AllKnifeModes order.
+        /// </summary>
         public static readonly string[] KNIFE_FLY =
         {
             "System/Audio/knife_fly_0", "System/Audio/knife_fly_1", "System/Audio/knife_fly_2", "System/Audio/knife_fly_3"

@@ -18,7 +18,9 @@ namespace Defines
         public const string StandaloneInputSettings = "standalone_input";
         public const string Iap = "iap";
 
-        // Everything WebConfig downloads at startup; AdsAdmob is read before the download, from the bundled config.
+        /// <summary>
+        /// Everything WebConfig downloads at startup; AdsAdmob is read before the download, from the bundled config.
+        /// </summary>
         public static readonly string[] All =
         {
             Settings, Knives, Levels, KnifeSets, Account, Ads, Store, Quests, Starterpack, DailyBonus, Roulette, VkPromo,

@@ -3,7 +3,9 @@ using DraneTro.Async;
 
 namespace DraneTro.Ads
 {
-    // Routes each ad kind to its own service: interstitials, rewarded ads, banners.
+    /// <summary>
+    /// Routes each ad kind to its own service: interstitials, rewarded ads, banners.
+    /// </summary>
     public class AdsServiceProxy : IAdsService
     {
         private readonly IAdsService m_interstitial;
@@ -22,7 +24,9 @@ namespace DraneTro.Ads
         public bool IsRewardedAdLoading => m_rewarded.IsRewardedAdLoading;
         public bool IsBannerAdAvailable => m_banner.IsBannerAdAvailable;
 
-        // A service filling several slots is initialized once.
+        /// <summary>
+        /// A service filling several slots is initialized once.
+        /// </summary>
         public Future Initialize()
         {
             var future = Future.Value();

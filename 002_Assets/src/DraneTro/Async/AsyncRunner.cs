@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace DraneTro.Async
 {
-    // Ticks the timers each frame and reports the failed futures nothing observed by the frame's end.
+    /// <summary>
+    /// Ticks the timers each frame and reports the failed futures nothing observed by the frame's end.
+    /// </summary>
     internal class AsyncRunner : MonoBehaviour
     {
         static AsyncRunner s_runner;

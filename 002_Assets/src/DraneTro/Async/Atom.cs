@@ -4,8 +4,10 @@ using UnityEngine;
 
 namespace DraneTro.Async
 {
-    // An atom records the atoms read while it is evaluated; when one of them changes, func atoms
-    // are invalidated and action atoms re-run once no evaluation is in progress.
+    /// <summary>
+    /// An atom records the atoms read while it is evaluated; when one of them changes, func atoms
+    /// are invalidated and action atoms re-run once no evaluation is in progress.
+    /// </summary>
     public abstract class Atom
     {
         static Atom s_current;
@@ -39,7 +41,9 @@ namespace DraneTro.Async
         internal abstract void Refresh();
         protected abstract void Compute();
 
-        // Makes the atom being evaluated depend on this one.
+        /// <summary>
+        /// Makes the atom being evaluated depend on this one.
+        /// </summary>
         protected void Track()
         {
             var current = s_current;

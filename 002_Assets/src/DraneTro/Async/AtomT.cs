@@ -3,7 +3,9 @@ using System.Collections.Generic;
 
 namespace DraneTro.Async
 {
-    // A value atom, or a func atom: a value set on a func atom is held until a dependency changes.
+    /// <summary>
+    /// A value atom, or a func atom: a value set on a func atom is held until a dependency changes.
+    /// </summary>
     public class Atom<T> : Atom, IAtom<T>
     {
         readonly Func<T> m_pull;
@@ -41,7 +43,9 @@ namespace DraneTro.Async
             return m_value;
         }
 
-        // An equal value notifies nobody.
+        /// <summary>
+        /// An equal value notifies nobody.
+        /// </summary>
         protected void Set(T value)
         {
             if (m_valid && EqualityComparer<T>.Default.Equals(m_value, value))

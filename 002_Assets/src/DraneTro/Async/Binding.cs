@@ -3,7 +3,9 @@ using System.Collections.Generic;
 
 namespace DraneTro.Async
 {
-    // Deactivates the atoms added to it when disposed; it can be reused afterwards.
+    /// <summary>
+    /// Deactivates the atoms added to it when disposed; it can be reused afterwards.
+    /// </summary>
     public sealed class Binding : IDisposable
     {
         readonly List<Atom> m_atoms = new List<Atom>();

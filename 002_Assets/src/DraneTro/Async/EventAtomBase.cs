@@ -2,7 +2,9 @@ using System;
 
 namespace DraneTro.Async
 {
-    // Follows an event from construction until Deactivate; each event re-reads getValue.
+    /// <summary>
+    /// Follows an event from construction until Deactivate; each event re-reads getValue.
+    /// </summary>
     public abstract class EventAtomBase<T> : Atom<T>
     {
         readonly Func<T> m_getValue;

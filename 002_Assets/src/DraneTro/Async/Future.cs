@@ -4,9 +4,11 @@ using UnityEngine;
 
 namespace DraneTro.Async
 {
-    // Continuations run when the future completes, or at once if it already has. A failure passes
-    // down the chain to the first Catch; one that reaches a future with no continuation by the end
-    // of the frame is reported through UnobservedError.
+    /// <summary>
+    /// Continuations run when the future completes, or at once if it already has. A failure passes
+    /// down the chain to the first Catch; one that reaches a future with no continuation by the end
+    /// of the frame is reported through UnobservedError.
+    /// </summary>
     public class Future
     {
         public static event Action<Exception> UnobservedError;
@@ -40,7 +42,9 @@ namespace DraneTro.Async
             return future;
         }
 
-        // Each action starts when the future of the previous one has completed.
+        /// <summary>
+        /// Each action starts when the future of the previous one has completed.
+        /// </summary>
         public static Future ForEach<T>(IEnumerable<T> items, Func<T, Future> action)
         {
             var future = Value();
@@ -121,7 +125,9 @@ namespace DraneTro.Async
                 (UnobservedError ?? Debug.LogException)(m_exception);
         }
 
-        // On success runs next and completes as the future it returns does (a null one counts as done).
+        /// <summary>
+        /// On success runs next and completes as the future it returns does (a null one counts as done).
+        /// </summary>
         internal Future Next(Func<Future> next)
         {
             var result = new Future();

@@ -21,7 +21,9 @@ namespace DraneTro.Async
             return CatchAsync<TException>(e => Value(handler(e)));
         }
 
-        // A failure of type TException that passes the filter (if any) is replaced by the handler's future.
+        /// <summary>
+        /// A failure of type TException that passes the filter (if any) is replaced by the handler's future.
+        /// </summary>
         public Future<T> CatchAsync<TException>(Func<TException, Future<T>> handler, Func<TException, bool> filter = null) where TException : Exception
         {
             var result = new Future<T>();

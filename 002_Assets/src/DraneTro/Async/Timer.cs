@@ -9,7 +9,9 @@ namespace DraneTro.Async
         readonly bool m_unscaled;
         bool m_done;
 
-        // step gets each frame's delta time and returns true when finished.
+        /// <summary>
+        /// step gets each frame's delta time and returns true when finished.
+        /// </summary>
         internal Timer(Func<float, bool> step, bool unscaled)
         {
             m_step = step;

@@ -1,6 +1,8 @@
 namespace DraneTro.Async
 {
-    // Counts the intervals of scaled time that have passed, until Deactivate.
+    /// <summary>
+    /// Counts the intervals of scaled time that have passed, until Deactivate.
+    /// </summary>
     public class TimerAtom : Atom<int>
     {
         readonly Timer m_timer;

@@ -6,7 +6,9 @@ namespace DraneTro.Audio
     {
         private static readonly Dictionary<string, AudioEvent> s_events = new Dictionary<string, AudioEvent>();
 
-        // Events are found by their asset name (the last part of a Resources path).
+        /// <summary>
+        /// Events are found by their asset name (the last part of a Resources path).
+        /// </summary>
         public static void Init(AudioEvent[] events)
         {
             s_events.Clear();

@@ -2,7 +2,9 @@ using UnityEngine;
 
 namespace DraneTro.Audio
 {
-    // A named sound; the engine stand-in has no audio output, so the event only keeps its state.
+    /// <summary>
+    /// A named sound; the engine stand-in has no audio output, so the event only keeps its state.
+    /// </summary>
     public class AudioEvent : ScriptableObject
     {
         public AudioClip[] clips;

@@ -1,6 +1,8 @@
 namespace DraneTro.Audio
 {
-    // Play and Stop on a default instance do nothing.
+    /// <summary>
+    /// Play and Stop on a default instance do nothing.
+    /// </summary>
     public struct AudioPlayer
     {
         private readonly AudioEvent m_event;

@@ -11,7 +11,9 @@ namespace DraneTro.Localization
 
         public static string currentLocale { get; private set; }
 
-        // The settings' locale is used when the table has it, else the table's first locale.
+        /// <summary>
+        /// The settings' locale is used when the table has it, else the table's first locale.
+        /// </summary>
         public static void Initialize(LocalizationSettings settings)
         {
             s_strings = new Dictionary<string, string>();
@@ -27,8 +29,10 @@ namespace DraneTro.Localization
             s_strings = table[currentLocale];
         }
 
-        // args are name/value pairs: each {name} in the text is replaced by its value. A missing
-        // key gives the key itself.
+        /// <summary>
+        /// args are name/value pairs: each {name} in the text is replaced by its value. A missing
+        /// key gives the key itself.
+        /// </summary>
         public static string Localize(this string key, params object[] args)
         {
             string text;

@@ -2,7 +2,9 @@ using UnityEngine;
 
 namespace DraneTro.Localization
 {
-    // table: Resources path of a JSON text asset {"<locale>": {"KEY": "text with {name} slots"}}.
+    /// <summary>
+    /// table: Resources path of a JSON text asset {"<locale>": {"KEY": "text with {name} slots"}}.
+    /// </summary>
     public class LocalizationSettings : ScriptableObject
     {
         public string locale = "en";

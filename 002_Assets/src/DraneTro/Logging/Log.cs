@@ -2,8 +2,10 @@ using UnityEngine;
 
 namespace DraneTro.Logging
 {
-    // Writes through whatever factory LogManager holds at the time of the call, so loggers made in
-    // static initializers, before the factory is set, still log.
+    /// <summary>
+    /// Writes through whatever factory LogManager holds at the time of the call, so loggers made in
+    /// static initializers, before the factory is set, still log.
+    /// </summary>
     internal class Log : ILog
     {
         private readonly string m_name;

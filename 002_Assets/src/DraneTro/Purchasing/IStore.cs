@@ -6,7 +6,9 @@ namespace DraneTro.Purchasing
     public interface IStore
     {
         event Action<string> productRestored;
-        // Fails with a StoreException when the product isn't paid for.
+        /// <summary>
+        /// Fails with a StoreException when the product isn't paid for.
+        /// </summary>
         Future BuyProduct(string productId);
     }
 }

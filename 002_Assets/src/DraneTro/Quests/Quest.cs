@@ -4,8 +4,10 @@ using DraneTro.Async;
 
 namespace DraneTro.Quests
 {
-    // Counts a property toward a target. Only increments carrying every one of the quest's filters
-    // count; any of the reset tags sets the count back to zero until the quest is unlocked.
+    /// <summary>
+    /// Counts a property toward a target. Only increments carrying every one of the quest's filters
+    /// count; any of the reset tags sets the count back to zero until the quest is unlocked.
+    /// </summary>
     public class Quest
     {
         public readonly string id;

@@ -3,7 +3,9 @@ using DraneTro.Storage;
 
 namespace DraneTro.Quests
 {
-    // Tracks the quests the game adds; their progress is kept in the storage by quest id.
+    /// <summary>
+    /// Tracks the quests the game adds; their progress is kept in the storage by quest id.
+    /// </summary>
     public class QuestSystem
     {
         private readonly IStorage m_storage;
@@ -27,14 +29,18 @@ namespace DraneTro.Quests
             return quest;
         }
 
-        // Stops tracking the quest and forgets its progress.
+        /// <summary>
+        /// Stops tracking the quest and forgets its progress.
+        /// </summary>
         public void Untrack(Quest quest)
         {
             if (m_quests.Remove(quest))
                 m_storage.Remove(m_prefix + quest.id);
         }
 
-        // Null entries in filters are ignored.
+        /// <summary>
+        /// Null entries in filters are ignored.
+        /// </summary>
         public void IncrementProperty(string property, int amount, string[] filters)
         {
             foreach (var quest in m_quests.ToArray())

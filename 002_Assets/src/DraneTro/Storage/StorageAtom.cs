@@ -2,7 +2,9 @@ using DraneTro.Async;
 
 namespace DraneTro.Storage
 {
-    // An atom over a storage key: starts from the stored value and writes each value set.
+    /// <summary>
+    /// An atom over a storage key: starts from the stored value and writes each value set.
+    /// </summary>
     internal class StorageAtom<T> : Atom<T>
     {
         private readonly IStorage m_storage;

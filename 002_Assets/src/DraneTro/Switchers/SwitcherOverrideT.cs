@@ -3,8 +3,10 @@ using System.Collections.Generic;
 
 namespace DraneTro.Switchers
 {
-    // Items go to the inner switcher. Next picks from the first override whose condition holds,
-    // else from the inner switcher.
+    /// <summary>
+    /// Items go to the inner switcher. Next picks from the first override whose condition holds,
+    /// else from the inner switcher.
+    /// </summary>
     public class SwitcherOverride<T> : ISwitcher<T>
     {
         private readonly ISwitcher<T> m_inner;

@@ -2,7 +2,9 @@ using System;
 
 namespace DraneTro.Tweening
 {
-    // Calls externStart when it first steps, then exactly one of externComplete and externCancel.
+    /// <summary>
+    /// Calls externStart when it first steps, then exactly one of externComplete and externCancel.
+    /// </summary>
     public abstract class TweenBase
     {
         bool m_started;
@@ -12,19 +14,21 @@ namespace DraneTro.Tweening
         public Action externComplete { get; set; }
         public Action externCancel { get; set; }
 
-        // Advances the tween by dt seconds; true once it has finished or was cancelled.
+        /// <summary>
+        /// Advances the tween by dt seconds; true once it has finished or was cancelled.
+        /// </summary>
         internal bool Step(float dt)
         {
             if (m_finished)
                 return true;
             if (!m_started) {
                 m_started = true;
-                externStart?.Invoke();
+                externStart.TryInvoke();
             }
             if (!OnUpdate(dt))
                 return false;
             m_finished = true;
-            externComplete?.Invoke();
+            externComplete.TryInvoke();
             return true;
         }
 
@@ -34,7 +38,7 @@ namespace DraneTro.Tweening
                 return;
             m_finished = true;
             OnCancel();
-            externCancel?.Invoke();
+            externCancel.TryInvoke();
         }
 
         protected abstract bool OnUpdate(float dt);

@@ -5,7 +5,9 @@ namespace DraneTro.Tweening
 {
     public static class TweenGameObjectExtensions
     {
-        // The tween is cancelled if the object is destroyed before it finishes.
+        /// <summary>
+        /// The tween is cancelled if the object is destroyed before it finishes.
+        /// </summary>
         public static void StartTween(this GameObject go, TweenBase tween, TweenStartMode mode)
         {
             if (!tween.Step(0f))

@@ -1,6 +1,8 @@
 namespace DraneTro.Tweening
 {
-    // The tween starts within the call and then advances every frame on unscaled time.
+    /// <summary>
+    /// The tween starts within the call and then advances every frame on unscaled time.
+    /// </summary>
     public enum TweenStartMode
     {
     }

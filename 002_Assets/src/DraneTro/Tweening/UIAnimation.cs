@@ -3,10 +3,14 @@ using UnityEngine;
 
 namespace DraneTro.Tweening
 {
-    // Fades the canvas group and moves the rect by an offset from where it rests.
+    /// <summary>
+    /// Fades the canvas group and moves the rect by an offset from where it rests.
+    /// </summary>
     public class UIAnimation : TweenBase
     {
-        // The offset each rect is moved by now, so a cancelled animation leaves no drift.
+        /// <summary>
+        /// The offset each rect is moved by now, so a cancelled animation leaves no drift.
+        /// </summary>
         static readonly ConditionalWeakTable<RectTransform, StrongBox<Vector2>> s_offsets = new ConditionalWeakTable<RectTransform, StrongBox<Vector2>>();
 
         readonly UIAnimationAsset m_asset;

@@ -6,8 +6,10 @@ using UnityEngine;
 
 namespace DraneTro.Unity
 {
-    // One atom per address. Nothing is downloaded: an address naming a local file (a path or a
-    // file:// URL) that exists gives a texture named after it; any other stays null.
+    /// <summary>
+    /// One atom per address. Nothing is downloaded: an address naming a local file (a path or a
+    /// file:// URL) that exists gives a texture named after it; any other stays null.
+    /// </summary>
     public static class ImageLoader
     {
         private static readonly Dictionary<string, Atom<Texture2D>> s_images = new Dictionary<string, Atom<Texture2D>>();

@@ -26,7 +26,9 @@ namespace DraneTro.Unity
         {
         }
 
-        // Replaces the whole stack: every scene is dropped, top first, before the new one is built.
+        /// <summary>
+        /// Replaces the whole stack: every scene is dropped, top first, before the new one is built.
+        /// </summary>
         public void SetScene<T>(Func<T> factory) where T : TScene
         {
             var closed = Pop(0);
@@ -34,8 +36,10 @@ namespace DraneTro.Unity
             Closed(closed);
         }
 
-        // A full-screen push pauses the scene below until the pushed one goes away; a dialog
-        // (pausePrevious false) leaves it running. onClosed fires when the pushed scene is dropped.
+        /// <summary>
+        /// A full-screen push pauses the scene below until the pushed one goes away; a dialog
+        /// (pausePrevious false) leaves it running. onClosed fires when the pushed scene is dropped.
+        /// </summary>
         public void PushScene<T>(Func<T> factory, bool pausePrevious = true, Action onClosed = null) where T : TScene
         {
             var below = activeScene;
@@ -44,8 +48,10 @@ namespace DraneTro.Unity
             Push(factory(), pausePrevious && below != null, onClosed);
         }
 
-        // Drops the scene and every scene above it and resumes the one that becomes active; the
-        // closed callbacks run last, so they see the resumed scene on top.
+        /// <summary>
+        /// Drops the scene and every scene above it and resumes the one that becomes active; the
+        /// closed callbacks run last, so they see the resumed scene on top.
+        /// </summary>
         public void RouteBack(TScene scene)
         {
             var index = m_stack.FindIndex(e => e.scene == scene);
@@ -84,7 +90,7 @@ namespace DraneTro.Unity
         private static void Closed(List<Entry> closed)
         {
             foreach (var entry in closed)
-                entry.onClosed?.Invoke();
+                entry.onClosed.TryInvoke();
         }
     }
 }

@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace DraneTro.resources
 {
-    // Sprites are looked up in each atlas folder in turn, "<atlas>/<name>", then by the bare name.
+    /// <summary>
+    /// Sprites are looked up in each atlas folder in turn, "<atlas>/<name>", then by the bare name.
+    /// </summary>
     public class ResourcesService
     {
         private readonly string[] m_atlases;

@@ -7,12 +7,16 @@ namespace Assets.game.scenes
     internal abstract class AppSceneBase : LoopBehaviour, IAppScene
     {
         private App m_app;
-        // The currencies bar as it was before this scene set it, put back when the scene is dropped.
+        /// <summary>
+        /// The currencies bar as it was before this scene set it, put back when the scene is dropped.
+        /// </summary>
         private bool[] m_previousBar;
 
         protected IAppRouter router { get; } = Locator.Resolve<IAppRouter>();
 
-        // null leaves the bar as the scene below had it.
+        /// <summary>
+        /// null leaves the bar as the scene below had it.
+        /// </summary>
         protected virtual bool? backButtonVisible => null;
         protected virtual bool? ticketsVisible => null;
         protected virtual bool? goldVisible => null;
@@ -80,7 +84,9 @@ namespace Assets.game.scenes
                 m_app.currenciesView.Toast(text);
         }
 
-        // Visual only: the amount is granted elsewhere.
+        /// <summary>
+        /// Visual only: the amount is granted elsewhere.
+        /// </summary>
         protected void SimulateCurrency(string currency, int amount, Vector3 from)
         {
             if (m_app != null && m_app.currenciesView != null)

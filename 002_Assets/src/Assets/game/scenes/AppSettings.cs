@@ -2,7 +2,9 @@ using UnityEngine;
 
 namespace Assets.game.scenes
 {
-    // The app's own settings (Resources System/App). Server addresses left empty keep the game offline.
+    /// <summary>
+    /// The app's own settings (Resources System/App). Server addresses left empty keep the game offline.
+    /// </summary>
     internal class AppSettings : ScriptableObject
     {
         public string[] resourceAtlases;

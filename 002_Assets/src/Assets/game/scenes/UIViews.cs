@@ -7,7 +7,9 @@ namespace Assets.game.scenes
     {
         public static Transform root { get; set; }
 
-        // The view comes back hidden, with its model set; callers show it themselves.
+        /// <summary>
+        /// The view comes back hidden, with its model set; callers show it themselves.
+        /// </summary>
         public static TView Resolve<TView, TModel>(string prefab, TModel model, Transform parent = null)
             where TView : Component, IView<TModel>
         {

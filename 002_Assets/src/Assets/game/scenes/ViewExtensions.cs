@@ -6,7 +6,9 @@ namespace Assets.game.scenes
 {
     internal static class ViewExtensions
     {
-        // The inverse of UIViews.Resolve: hides the view, then resets its model and destroys it.
+        /// <summary>
+        /// The inverse of UIViews.Resolve: hides the view, then resets its model and destroys it.
+        /// </summary>
         public static Future HideAndDrop(this IView view)
         {
             if (IsNull(view))

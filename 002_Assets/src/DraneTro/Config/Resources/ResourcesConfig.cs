@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace DraneTro.Config.Resources
 {
-    // The configs bundled with the build: JSON text assets and ScriptableObjects at Resources "Configs/<key>".
+    /// <summary>
+    /// The configs bundled with the build: JSON text assets and ScriptableObjects at Resources "Configs/<key>".
+    /// </summary>
     public class ResourcesConfig : IConfig
     {
         public const string Folder = "Configs/";

@@ -10,9 +10,11 @@ using UnityEngine;
 
 namespace DraneTro.Config.Web
 {
-    // Downloads the named configs, XOR-encrypted, from <serverConfigUrl>/<application>/<build>/<key>.
-    // A config that can't be downloaded (no address set, server unreachable) is read from the
-    // bundled fallback.
+    /// <summary>
+    /// Downloads the named configs, XOR-encrypted, from <serverConfigUrl>/<application>/<build>/<key>.
+    /// A config that can't be downloaded (no address set, server unreachable) is read from the
+    /// bundled fallback.
+    /// </summary>
     public class WebConfig : IConfig
     {
         private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(3);

@@ -6,7 +6,9 @@ using Newtonsoft.Json.Linq;
 
 namespace DraneTro.Storage.Json
 {
-    // All values live in one JSON object, written encrypted to the file on Save.
+    /// <summary>
+    /// All values live in one JSON object, written encrypted to the file on Save.
+    /// </summary>
     public class JsonFileStorage : IStorage
     {
         private readonly string m_path;
@@ -49,7 +51,9 @@ namespace DraneTro.Storage.Json
             File.WriteAllBytes(m_path, m_crypt.Encrypt(Encoding.UTF8.GetBytes(m_data.ToString(Newtonsoft.Json.Formatting.None))));
         }
 
-        // A missing file, or one that doesn't decrypt to JSON with this key, starts empty.
+        /// <summary>
+        /// A missing file, or one that doesn't decrypt to JSON with this key, starts empty.
+        /// </summary>
         private JObject Load()
         {
             if (!File.Exists(m_path))

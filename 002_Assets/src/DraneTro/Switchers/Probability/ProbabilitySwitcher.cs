@@ -3,7 +3,9 @@ using System.Collections.Generic;
 
 namespace DraneTro.Switchers.Probability
 {
-    // Picks an item with a chance proportional to its weight.
+    /// <summary>
+    /// Picks an item with a chance proportional to its weight.
+    /// </summary>
     public class ProbabilitySwitcher<T> : ISwitcher<T>
     {
         private static readonly System.Random s_random = new System.Random();

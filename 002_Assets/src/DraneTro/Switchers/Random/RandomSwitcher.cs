@@ -3,7 +3,9 @@ using System.Collections.Generic;
 
 namespace DraneTro.Switchers.Random
 {
-    // Every item has the same chance; weights are ignored.
+    /// <summary>
+    /// Every item has the same chance; weights are ignored.
+    /// </summary>
     public class RandomSwitcher<T> : ISwitcher<T>
     {
         private static readonly System.Random s_random = new System.Random();

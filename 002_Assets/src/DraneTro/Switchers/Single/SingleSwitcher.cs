@@ -2,7 +2,9 @@ using System;
 
 namespace DraneTro.Switchers.Single
 {
-    // Always gives its one value.
+    /// <summary>
+    /// Always gives its one value.
+    /// </summary>
     public class SingleSwitcher<T> : ISwitcher<T>
     {
         private readonly T m_value;

@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace DraneTro.Unity.Pools
 {
-    // Recycled instances wait, inactive, until their prefab is instantiated again.
+    /// <summary>
+    /// Recycled instances wait, inactive, until their prefab is instantiated again.
+    /// </summary>
     public static class GameObjectPool
     {
         static readonly Dictionary<GameObject, GameObject> s_prefabs = new Dictionary<GameObject, GameObject>(ReferenceEqualityComparer.Instance);
@@ -27,7 +29,9 @@ namespace DraneTro.Unity.Pools
             return created;
         }
 
-        // An object the pool did not make is destroyed.
+        /// <summary>
+        /// An object the pool did not make is destroyed.
+        /// </summary>
         public static void Recycle(GameObject instance, bool worldPositionStays)
         {
             GameObject prefab;

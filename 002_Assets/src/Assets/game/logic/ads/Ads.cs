@@ -26,7 +26,9 @@ namespace Assets.game.logic.ads
         public bool IsDailyBonusRewardedReady { get { return m_service.IsRewardedAdAvailable; } }
         public bool IsRewardedAdLoading { get { return m_service.IsRewardedAdLoading; } }
 
-        // Every interstitial_defeats-th defeat offers an interstitial: with 3, the third, sixth...
+        /// <summary>
+        /// Every interstitial_defeats-th defeat offers an interstitial: with 3, the third, sixth...
+        /// </summary>
         public bool IsGameInterstitialReady
         {
             get { return m_def.interstitialDefeats > 0 && m_defeats >= m_def.interstitialDefeats && m_service.IsInterstitialAdAvailable; }
@@ -53,13 +55,17 @@ namespace Assets.game.logic.ads
             m_defeats++;
         }
 
-        // The offer seen on the game screen gets the next rewarded ad loaded.
+        /// <summary>
+        /// The offer seen on the game screen gets the next rewarded ad loaded.
+        /// </summary>
         public void ViewGameRewared()
         {
             m_service.CacheRewarded();
         }
 
-        // The rewards come in turn, the last one repeating.
+        /// <summary>
+        /// The rewards come in turn, the last one repeating.
+        /// </summary>
         public int GetNextGameRewardedAdsReward()
         {
             int[] rewards = m_def.gameRewardedRewards;

@@ -15,7 +15,9 @@ namespace Assets.game.logic.knivesRepo
             m_def = def;
         }
 
-        // Throws for an unknown id.
+        /// <summary>
+        /// Throws for an unknown id.
+        /// </summary>
         public KnifeDef GetKnife(string knifeId)
         {
             return m_def.knives.First(k => k.id == knifeId);

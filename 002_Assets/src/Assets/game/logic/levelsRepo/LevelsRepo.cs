@@ -15,7 +15,9 @@ namespace Assets.game.logic.levelsRepo
             m_def = def;
         }
 
-        // Throws for an unknown id.
+        /// <summary>
+        /// Throws for an unknown id.
+        /// </summary>
         public LevelDef GetLevel(string levelId)
         {
             return m_def.levels.First(l => l.id == levelId);

@@ -7,8 +7,10 @@ using DraneTro.Unity;
 
 namespace Assets.game.logic.quests
 {
-    // The quest chain: one quest at a time is current and tracked by the quest system; completing
-    // it makes the next one current.
+    /// <summary>
+    /// The quest chain: one quest at a time is current and tracked by the quest system; completing
+    /// it makes the next one current.
+    /// </summary>
     public class Quests
     {
         private readonly QuestsDef m_def;
@@ -23,13 +25,17 @@ namespace Assets.game.logic.quests
             Track();
         }
 
-        // Null once the chain is done.
+        /// <summary>
+        /// Null once the chain is done.
+        /// </summary>
         public QuestDef currentDef
         {
             get { return m_index.value < m_def.quests.Length ? m_def.quests[m_index.value] : null; }
         }
 
-        // Reading the current quest tracks it, so the flips made after count toward it.
+        /// <summary>
+        /// Reading the current quest tracks it, so the flips made after count toward it.
+        /// </summary>
         public Quest currentQuest
         {
             get { return Track(); }
@@ -45,8 +51,10 @@ namespace Assets.game.logic.quests
             m_storage.Save();
         }
 
-        // Ends the current quest whatever its progress and makes the next one current; the caller
-        // grants the returned award.
+        /// <summary>
+        /// Ends the current quest whatever its progress and makes the next one current; the caller
+        /// grants the returned award.
+        /// </summary>
         public AwardDef Complete()
         {
             QuestDef def = currentDef;

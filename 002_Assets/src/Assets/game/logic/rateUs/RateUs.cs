@@ -8,10 +8,14 @@ namespace Assets.game.logic.rateUs
     {
         private readonly Atom<int> m_rating = AtomStorage.IntValue(Locator.Resolve<IStorage>(), "rateus.rating", 0);
 
-        // 0 until the player rates the game.
+        /// <summary>
+        /// 0 until the player rates the game.
+        /// </summary>
         public IAtom<int> rating { get { return m_rating; } }
 
-        // A dismissed rating (null) keeps the one given before.
+        /// <summary>
+        /// A dismissed rating (null) keeps the one given before.
+        /// </summary>
         public void SetRating(int? rating)
         {
             if (rating.HasValue)

@@ -7,7 +7,9 @@ using DraneTro.Unity;
 
 namespace Assets.game.logic.roulette
 {
-    // Draws through the switchers App registers by name, so their overrides steer every spin.
+    /// <summary>
+    /// Draws through the switchers App registers by name, so their overrides steer every spin.
+    /// </summary>
     public class Roulette
     {
         public readonly RouletteCategory[] categories;
@@ -26,7 +28,9 @@ namespace Assets.game.logic.roulette
                 knifeSwitcher.Add(knife.id);
         }
 
-        // A category, then one of its items, then for a knife item a knife of the item's rarity.
+        /// <summary>
+        /// A category, then one of its items, then for a knife item a knife of the item's rarity.
+        /// </summary>
         public AwardDef Spin()
         {
             var category = categorySwitcher.Next();

@@ -9,8 +9,10 @@ namespace Assets.game.logic.roulette
         public readonly RouletteCategoryDef def;
         public readonly RouletteItem[] items;
 
-        // The items join the roulette's item switcher, so a category built outside the config
-        // (an override) can be drawn from too.
+        /// <summary>
+        /// The items join the roulette's item switcher, so a category built outside the config
+        /// (an override) can be drawn from too.
+        /// </summary>
         public RouletteCategory(Roulette roulette, RouletteCategoryDef def)
         {
             this.roulette = roulette;

@@ -4,8 +4,10 @@ using DraneTro.Logging;
 
 namespace Assets.game.logic.server
 {
-    // Reaches no server: the session lives in memory, progress stays in the local storage and a VK
-    // link is only checked against the session.
+    /// <summary>
+    /// Reaches no server: the session lives in memory, progress stays in the local storage and a VK
+    /// link is only checked against the session.
+    /// </summary>
     public class OfflineServer : IServer
     {
         private static readonly ILog m_log = LogManager.GetLogger(typeof(OfflineServer));

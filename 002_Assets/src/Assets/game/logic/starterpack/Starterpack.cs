@@ -15,7 +15,9 @@ namespace Assets.game.logic.starterpack
             m_def = def;
         }
 
-        // Throws for an unknown product id.
+        /// <summary>
+        /// Throws for an unknown product id.
+        /// </summary>
         public StarterpackItemDef GetItem(string productId)
         {
             return m_def.items.First(i => i.id == productId);

@@ -9,7 +9,9 @@ namespace Assets.game.logic.stats
         private readonly IStorage m_storage = Locator.Resolve<IStorage>();
         private float m_startTime = -1f;
 
-        // Seconds played over all sessions, counting the running one.
+        /// <summary>
+        /// Seconds played over all sessions, counting the running one.
+        /// </summary>
         public float playTime
         {
             get { return m_storage.Get("stats.time", 0f) + (m_startTime >= 0f ? Time.unscaledTime - m_startTime : 0f); }

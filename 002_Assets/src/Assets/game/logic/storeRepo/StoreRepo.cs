@@ -15,7 +15,9 @@ namespace Assets.game.logic.storeRepo
             m_def = def;
         }
 
-        // Null for a product the store config does not list.
+        /// <summary>
+        /// Null for a product the store config does not list.
+        /// </summary>
         public string GetProductType(string productId)
         {
             var product = m_def.products.FirstOrDefault(p => p.id == productId);

@@ -5,7 +5,9 @@ namespace Assets.game.model.quests
 {
     public class QuestsDef
     {
-        // The chain in order: each quest becomes current once the one before it is completed.
+        /// <summary>
+        /// The chain in order: each quest becomes current once the one before it is completed.
+        /// </summary>
         public readonly QuestDef[] quests;
 
         public QuestsDef(RawNode node)

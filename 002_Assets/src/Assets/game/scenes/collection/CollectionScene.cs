@@ -75,7 +75,9 @@ namespace Assets.game.scenes.collection
             };
         }
 
-        // "knife01 *" for the active one, "knife02 -" for one not owned.
+        /// <summary>
+        /// "knife01 *" for the active one, "knife02 -" for one not owned.
+        /// </summary>
         private static string Label(string id, bool owned, string active)
         {
             return id + (id == active ? " *" : owned ? "" : " -");

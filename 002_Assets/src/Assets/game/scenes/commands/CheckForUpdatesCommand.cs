@@ -15,8 +15,10 @@ namespace Assets.game.scenes.commands
             m_updateLink = updateLink;
         }
 
-        // With no update address nothing is checked. Otherwise a build older than the config's
-        // min_build asks the player to update and opens the address; startup goes on either way.
+        /// <summary>
+        /// With no update address nothing is checked. Otherwise a build older than the config's
+        /// min_build asks the player to update and opens the address; startup goes on either way.
+        /// </summary>
         public Future Execute()
         {
             if (string.IsNullOrEmpty(m_updateLink))

@@ -9,7 +9,9 @@ namespace Assets.game.scenes.commands
 {
     internal sealed class CompleteQuestCommand
     {
-        // Skipping a quest that is not done yet costs one rewarded ad.
+        /// <summary>
+        /// Skipping a quest that is not done yet costs one rewarded ad.
+        /// </summary>
         private static readonly PriceDef SkipPrice = new PriceDef(PriceType.Ads, 1);
 
         private readonly Quests m_quests = Locator.Resolve<Quests>();
@@ -23,7 +25,9 @@ namespace Assets.game.scenes.commands
             return this;
         }
 
-        // An unlocked quest is completed; one still locked only when its completion is bought.
+        /// <summary>
+        /// An unlocked quest is completed; one still locked only when its completion is bought.
+        /// </summary>
         public Future Execute()
         {
             var quest = m_quests.currentQuest;
@@ -37,8 +41,10 @@ namespace Assets.game.scenes.commands
                 Then(result => result == BuyItemCommandResult.Success ? Complete() : Future.Value());
         }
 
-        // The award is granted before any screen opens, and the chain moves on to the next quest
-        // only after the completed one has been shown.
+        /// <summary>
+        /// The award is granted before any screen opens, and the chain moves on to the next quest
+        /// only after the completed one has been shown.
+        /// </summary>
         private Future Complete()
         {
             var award = m_quests.currentDef.award;

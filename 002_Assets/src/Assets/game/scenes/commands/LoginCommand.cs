@@ -22,15 +22,19 @@ namespace Assets.game.scenes.commands
             return this;
         }
 
-        // A shown lock tells the player when the sign-in fails.
+        /// <summary>
+        /// A shown lock tells the player when the sign-in fails.
+        /// </summary>
         public LoginCommand SetShowLock(bool showLock)
         {
             m_showLock = showLock;
             return this;
         }
 
-        // Social sign-in, then the server session with the social token. A declined or failed
-        // sign-in is logged and the command completes, so the game goes on offline.
+        /// <summary>
+        /// Social sign-in, then the server session with the social token. A declined or failed
+        /// sign-in is logged and the command completes, so the game goes on offline.
+        /// </summary>
         public Future Execute()
         {
             return Future.Value().

@@ -4,8 +4,10 @@ using DraneTro.Unity;
 
 namespace Assets.game.scenes.helpers
 {
-    // Texts and progress of the current quest. Read inside atoms, they follow the quest chain and
-    // the quest's progress.
+    /// <summary>
+    /// Texts and progress of the current quest. Read inside atoms, they follow the quest chain and
+    /// the quest's progress.
+    /// </summary>
     internal class QuestHelper
     {
         private readonly Quests m_quests = Locator.Resolve<Quests>();
@@ -33,7 +35,9 @@ namespace Assets.game.scenes.helpers
             return quest != null && quest.target > 0 ? (float)quest.progress.value / quest.target : 0f;
         }
 
-        // A quest not done yet can be skipped at its price.
+        /// <summary>
+        /// A quest not done yet can be skipped at its price.
+        /// </summary>
         public bool CanClose()
         {
             var quest = m_quests.currentQuest;

@@ -45,7 +45,9 @@ namespace Assets.game.scenes.main
             get { return false; }
         }
 
-        // The menu is the root of the stack, so Back leaves it open.
+        /// <summary>
+        /// The menu is the root of the stack, so Back leaves it open.
+        /// </summary>
         protected override void OnBack()
         {
         }

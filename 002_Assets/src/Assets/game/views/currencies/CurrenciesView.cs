@@ -38,7 +38,9 @@ namespace Assets.game.views.currencies
             m_ticketsText.text = model.tickets.value.ToString();
         }
 
-        // A short message over every scene; a newer one replaces it.
+        /// <summary>
+        /// A short message over every scene; a newer one replaces it.
+        /// </summary>
         public void Toast(string text)
         {
             if (m_toastTimer != null)
@@ -48,7 +50,9 @@ namespace Assets.game.views.currencies
             m_toastTimer = Timer.Delayed(2f, () => m_toast.gameObject.SetActive(false));
         }
 
-        // Coins flying from a point into the counter, shown as a toast.
+        /// <summary>
+        /// Coins flying from a point into the counter, shown as a toast.
+        /// </summary>
         public void Simulate(string currency, int amount, Vector3 from)
         {
             Toast("+" + amount + " " + currency);

@@ -16,7 +16,9 @@ namespace Assets.game.model.shared.award
             this.amount = amount;
         }
 
-        // A knife or level award's key is its id, which is also its store product id.
+        /// <summary>
+        /// A knife or level award's key is its id, which is also its store product id.
+        /// </summary>
         public AwardDef(RawNode node)
             : this(AwardUtils.GetAwardType(node.GetString("type")), node.GetString("key", null), node.GetInt("amount", 1))
         {
