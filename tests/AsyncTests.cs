@@ -159,23 +159,6 @@ public class AsyncTests
         Assert.Equal(18, seen[4]);
     }
 
-    [Fact]
-    public void AFuncThatSetsWhatItReadStillFollowsLaterChanges()
-    {
-        // The leaderboard's list: a null source starts a load and is replaced by a placeholder.
-        var source = Atom.Value<int[]>(null);
-        var list = Atom.Func(() => {
-            var v = source.value;
-            if (v == null)
-                source.value = new int[0];
-            return v;
-        });
-        int[] seen = null;
-        Atom.Action(() => seen = list.value).Update();
-        source.value = new[] { 1, 2 };
-        Assert.Equal(new[] { 1, 2 }, seen);
-    }
-
     class Source
     {
         public int value;

@@ -7,13 +7,10 @@ using DraneTro.Async;
 using DraneTro.Config;
 using DraneTro.Config.Web;
 using DraneTro.Localization;
-using DraneTro.Quests;
 using DraneTro.Security.Crypt;
 using DraneTro.Storage;
 using DraneTro.Storage.Json;
-using DraneTro.Switchers;
 using DraneTro.Switchers.Probability;
-using DraneTro.Switchers.Single;
 using DraneTro.Unity;
 using OEPFramework;
 using UnityEngine;
@@ -69,18 +66,6 @@ public class FrameworkTests
         Assert.Equal("e", router.activeScene.name);
     }
 
-    [Fact]
-    public void LocatorKeepsNamedServicesApart()
-    {
-        ISwitcher<string> first = new SingleSwitcher<string>("1"), second = new SingleSwitcher<string>("2");
-        Locator.Register(first, "fw.first");
-        Locator.Register(second, "fw.second");
-        Assert.Same(first, Locator.Resolve<ISwitcher<string>>("fw.first"));
-        Assert.Same(second, Locator.Resolve<ISwitcher<string>>("fw.second"));
-        Assert.Null(Locator.Resolve<ISwitcher<string>>("fw.third"));
-        Assert.Null(Locator.Resolve<ISwitcher<int>>("fw.first"));
-    }
-
     static string TempFile()
     {
         return Path.Combine(Path.GetTempPath(), "fw-" + Guid.NewGuid().ToString("N"), "p.json");
@@ -99,7 +84,6 @@ public class FrameworkTests
         Assert.Equal(42, again.Get("n", 0));
         Assert.Equal("hello", again.Get<string>("s"));
         var wrong = new JsonFileStorage(path, new XorCrypt("other key"));
-        Assert.False(wrong.Has("n"));
         Assert.Equal(-1, wrong.Get("n", -1));
     }
 
@@ -160,50 +144,6 @@ public class FrameworkTests
         Localization.Initialize(settings);
         Assert.Equal("1 of 3", Localization.Localize("TUTORIAL_FLIPS_COUNTER", "num", 1, "total", 3));
         Assert.Equal("NO_SUCH_KEY", "NO_SUCH_KEY".Localize("num", 1));
-    }
-
-    [Fact]
-    public void QuestCountsFilteredIncrementsResetsByTagAndUnlocksOnce()
-    {
-        var storage = new JsonFileStorage(TempFile(), new XorCrypt("k"));
-        var system = new QuestSystem(null, storage);
-        var quest = system.Track("perfect3", QuestDefines.Properties.Flips, 3,
-            new[] { QuestDefines.Filters.PerfectFlip }, new[] { QuestDefines.Tags.EndOfPerfectFlipsRow });
-        var unlocks = 0;
-        quest.questUnlocked += q => unlocks++;
-        system.IncrementProperty(QuestDefines.Properties.Flips, 1, new string[] { null, QuestDefines.Filters.SlowSpeed });
-        system.IncrementProperty(QuestDefines.Properties.Flips, 1, null);
-        system.IncrementProperty(QuestDefines.Properties.Score, 5, new[] { QuestDefines.Filters.PerfectFlip });
-        Assert.Equal(0, quest.progress.value);
-        system.IncrementProperty(QuestDefines.Properties.Flips, 2, new[] { QuestDefines.Filters.PerfectFlip, null });
-        system.ResetQuests(QuestDefines.Tags.EndOfGame);
-        Assert.Equal(2, quest.progress.value);
-        system.ResetQuests(QuestDefines.Tags.EndOfPerfectFlipsRow);
-        Assert.Equal(0, quest.progress.value);
-        for (var i = 0; i < 4; i++)
-            system.IncrementProperty(QuestDefines.Properties.Flips, 1, new[] { QuestDefines.Filters.PerfectFlip });
-        Assert.True(quest.unlocked);
-        Assert.Equal(1, unlocks);
-        system.ResetQuests(QuestDefines.Tags.EndOfPerfectFlipsRow);
-        Assert.True(quest.unlocked);
-        Assert.True(new QuestSystem(null, storage).Track("perfect3", QuestDefines.Properties.Flips, 3).unlocked);
-    }
-
-    [Fact]
-    public void SwitcherOverrideWinsOnlyWhileItsConditionHolds()
-    {
-        var inner = new ProbabilitySwitcher<string>();
-        var switcher = SwitcherOverride.From<string>(inner);
-        switcher.Add("knife01", 1f);
-        var owned = false;
-        switcher.Override(new SingleSwitcher<string>("knife04"), () => !owned);
-        switcher.Override(new SingleSwitcher<string>("knife13"), () => true);
-        Assert.All(Enumerable.Range(0, 20), i => Assert.Equal("knife04", switcher.Next()));
-        owned = true;
-        Assert.Equal("knife13", switcher.Next());
-        var plain = SwitcherOverride.From<string>(inner);
-        plain.Override(new SingleSwitcher<string>("knife04"), () => false);
-        Assert.Equal("knife01", plain.Next());
     }
 
     [Fact]

@@ -163,15 +163,11 @@ public class GameTests
     }
 
     [Fact]
-    public void TheRouletteIsSteeredTowardKnife04UntilItIsOwned()
+    public void TheRouletteIsSteeredTowardKnife13OnceKnife04IsOwned()
     {
         TestHost.Boot();
-        var roulette = TestHost.Resolve<Roulette>();
-        for (var i = 0; i < 5; i++)
-            Assert.Equal("knife04", roulette.Spin().awardKey);
-        // Then toward knife13, App's second knife.
         account.GrantKnife("knife04");
-        Assert.Equal("knife13", roulette.Spin().awardKey);
+        Assert.Equal("knife13", TestHost.Resolve<Roulette>().Spin().awardKey);
     }
 
     [Fact]

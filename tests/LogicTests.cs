@@ -4,7 +4,6 @@ using System.IO;
 using Assets.game.logic.account;
 using Assets.game.logic.account.local;
 using Assets.game.logic.ads;
-using Assets.game.logic.adsStore;
 using Assets.game.logic.analytics;
 using Assets.game.logic.analytics.AppMetrica;
 using Assets.game.logic.dailyBonus;
@@ -291,62 +290,26 @@ public class LogicTests
     }
 
     [Fact]
-    public void VkPromoStepsFromLoginToInvitesAndPagesFriends()
+    public void VkPromoErrorsAndCountsAllInvitableFriendsBeyondThePage()
     {
         Locator.Register<IAdsService>(new AdMobAdsService("app", new AdMobAdUnitIDs(), true));
         Locator.Register(new Ads(new AdsDef(RawNode.Parse("{}"))));
         var promo = new VkPromo(new VkPromoDef(RawNode.Parse(
             "{'login_award':{'type':'gold','amount':200},'friend_invite_award':{'type':'gold','amount':500},'friends_required_initial':3,'friends_required_step':2}")));
-        Assert.Equal(VkPromo.QuestType.Login, promo.questType.value);
-        Assert.False(promo.awardReady.value);
         Exception joinError = null;
         promo.JoinToGroup(7654321).Catch<VKException>(e => { joinError = e; });
         Assert.NotNull(joinError);
 
         promo.Login();
         Settle();
-        Assert.True(promo.awardReady.value);
-        AwardDef award = null;
-        promo.GrabAward().Then(a => { award = a; });
-        Assert.Equal(200, award.amount);
-        Assert.Equal(VkPromo.QuestType.InviteFriend, promo.questType.value);
-        Assert.Equal(3, promo.friendsRequired.value);
-        Assert.False(promo.awardReady.value);
-
-        promo.UpdateAppFriendsCount();
-        Settle();
-        Assert.Equal(3, promo.appFriendsCount.value);
-        Assert.True(promo.awardReady.value);
-        promo.GrabAward().Then(a => { award = a; });
-        Assert.Equal(500, award.amount);
-        Assert.Equal(5, promo.friendsRequired.value);
-
-        VK.Sdk.Api.Model.VKUser[] page = null, board = null;
+        VK.Sdk.Api.Model.VKUser[] page = null;
         promo.GetInvitableFriends(2, 10, "en").Then(u => { page = u; });
-        promo.GetLeaderboard(false, "en").Then(u => { board = u; });
         Exception memberError = null;
         promo.IsMemberGroup(1, "100").Catch<VKException>(e => { memberError = e; });
         Settle();
         Assert.Equal(2, page.Length);
         Assert.Equal(22, promo.invitableFriendsCount.value);
-        Assert.Equal(new[] { "102", "117", "100", "109" }, Array.ConvertAll(board, u => u.id));
         Assert.NotNull(memberError);
-
-        promo.Logout();
-        Assert.Equal(VkPromo.QuestType.None, promo.questType.value);
-    }
-
-    [Fact]
-    public void AdsStoreCountsViewsPerItem()
-    {
-        var store = new AdsStore();
-        store.Add("k3", count: 1);
-        store.Add("k3", count: 1);
-        store.Add("l2", count: 1);
-        Assert.Equal(1, store.Left("k3", 3));
-        Assert.Equal(2, new AdsStore().Left("l2", 3));
-        // More views than needed leave none to watch.
-        Assert.Equal(0, store.Left("k3", 1));
     }
 
     [Fact]

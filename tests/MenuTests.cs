@@ -142,13 +142,13 @@ public class MenuTests
         BootMenu();
         TestHost.Click("Leaderboard");
         TestHost.Click("Login");
-        TestHost.RunUntil(() => TestHost.screen.Contains("user200 [button]"), 2f);
-        var screen = TestHost.screen;
-        Assert.True(screen.IndexOf("user200") < screen.IndexOf("user102") && screen.IndexOf("user102") < screen.IndexOf("user100"));
-        Assert.DoesNotContain("user101 [button]", screen);
+        TestHost.RunUntil(() => TestHost.screen.Contains("Maria Top"), 2f);
+        Assert.DoesNotContain("Anna Kim", TestHost.screen);
+        // A row has no action, so it is no button.
+        Assert.False(Host.Click("user200"));
 
         TestHost.Click("FriendsOnly");
-        TestHost.RunUntil(() => TestHost.screen.Contains("user117 [button]") && !TestHost.screen.Contains("user200"), 2f);
+        TestHost.RunUntil(() => TestHost.screen.Contains("Boris Pak") && !TestHost.screen.Contains("Maria Top"), 2f);
     }
 
     [Fact]

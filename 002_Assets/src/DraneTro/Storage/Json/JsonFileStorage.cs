@@ -20,11 +20,6 @@ namespace DraneTro.Storage.Json
             m_data = Load();
         }
 
-        public bool Has(string key)
-        {
-            return m_data[key] != null;
-        }
-
         public T Get<T>(string key, T defaultValue = default(T))
         {
             var token = m_data[key];
