@@ -12,6 +12,7 @@ using Assets.game.scenes.game;
 using Assets.game.scenes.storeGrab;
 using Assets.SimpleAndroidNotifications;
 using DraneTro.Async;
+using DraneTro.Localization;
 using DraneTro.Purchasing;
 using DraneTro.Purchasing.Unity;
 using DraneTro.Social;
@@ -22,7 +23,9 @@ public class GameTests
 {
     static IAccount account => TestHost.Resolve<IAccount>();
 
-    // A player past the game tutorial, booted again so that sign-in and ads start.
+    /// <summary>
+    /// A player past the game tutorial, booted again so that sign-in and ads start.
+    /// </summary>
     static void BootReturning(bool speedTutorialDone = true)
     {
         var data = TestHost.Boot();
@@ -65,6 +68,34 @@ public class GameTests
         TestHost.Wait(3f);
         Assert.Contains("Score: \"1\"", TestHost.screen);
         Assert.Equal(gold + 2, account.gold.value);
+    }
+
+    [Fact]
+    public void ALockedSpeedAnswersTheToastAndAHoldUnderAnotherScreenThrowsNothing()
+    {
+        BootReturning();
+        account.GrantKnife("knife13");
+        account.SelectKnife("knife13");
+        TestHost.router.OpenPlayground();
+        Host.Frame();
+        var gold = account.gold.value;
+
+        TestHost.Click("Fast");
+        Assert.Contains("TOAST_SPEED_UNAVAILABLE".Localize(), TestHost.screen);
+        Assert.Contains("Medium *", TestHost.screen);
+
+        TestHost.Click("Settings");
+        TestHost.Hold(0.5f);
+        TestHost.Wait(2f);
+        Host.Key(UnityEngine.KeyCode.Escape);
+        Host.Frame();
+        Assert.IsType<GameScene>(TestHost.scene);
+        Assert.Contains("Score: \"0\"", TestHost.screen);
+        Assert.Equal(gold, account.gold.value);
+
+        TestHost.Hold(0.5f);
+        TestHost.Wait(2f);
+        Assert.Contains("Score: \"1\"", TestHost.screen);
     }
 
     [Fact]

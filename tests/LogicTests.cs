@@ -31,7 +31,9 @@ using static Assets.game.logic.playground.Knife.State;
 public class LogicTests
 {
     const string Knives = "{'knives':[{'id':'k1','modes':['Slow','Medium']},{'id':'k2','modes':['Medium'],'skill':'SuccessDeflection'},{'id':'k3','modes':['Medium'],'skill':'PerfectGold'}]}";
-    // At Medium a force of 1000 flies 1 s and turns exactly once; at Slow it flies 2 s and turns twice.
+    /// <summary>
+    /// At Medium a force of 1000 flies 1 s and turns exactly once; at Slow it flies 2 s and turns twice.
+    /// </summary>
     const string Settings = "{'knife_modes':{'Slow':{'gravity':1000,'turn_rate':360},'Medium':{'gravity':2000,'turn_rate':360}},'success_angle':30,'perfect_angle':8,'fall_time':0.5," +
         "'score_step':3,'gold_per_flip':1,'gold_per_perfect':2,'gold_per_step':5,'skill_success_deflection':20,'skill_perfect_gold':5}";
 
@@ -55,7 +57,9 @@ public class LogicTests
         return game;
     }
 
-    // Steps the flight until the knife stands or lies; gives the states it went through.
+    /// <summary>
+    /// Steps the flight until the knife stands or lies; gives the states it went through.
+    /// </summary>
     static List<Knife.State> Fly(Game game, float force)
     {
         var states = new List<Knife.State>();

@@ -23,7 +23,9 @@ public class MenuTests
 
     static IAccount account => TestHost.Resolve<IAccount>();
 
-    // A returning player who finished both tutorials: the main menu, with ads initialized.
+    /// <summary>
+    /// A returning player who finished both tutorials: the main menu, with ads initialized.
+    /// </summary>
     static void BootMenu()
     {
         var data = TestHost.Boot();

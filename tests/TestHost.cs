@@ -6,8 +6,10 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Boots the game as example/Player does: the first scene's three objects, then frames until App
-// has opened its first scene.
+/// <summary>
+/// Boots the game as example/Player does: the first scene's three objects, then frames until App
+/// has opened its first scene.
+/// </summary>
 internal static class TestHost
 {
     public static string Boot(string dataPath = null)
@@ -48,7 +50,9 @@ internal static class TestHost
         Host.Frame();
     }
 
-    // Holds the pointer for the given time and lets go: the knife compresses, then flies.
+    /// <summary>
+    /// Holds the pointer for the given time and lets go: the knife compresses, then flies.
+    /// </summary>
     public static void Hold(float seconds)
     {
         Host.Press(540f, 960f);
