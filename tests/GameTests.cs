@@ -102,6 +102,10 @@ public class GameTests
     public void TheSpeedTutorialTeachesEachOtherSpeedOfTheKnife()
     {
         BootReturning(speedTutorialDone: false);
+        // A knife of one speed has nothing to teach, and its round is left without an error.
+        TestHost.router.OpenPlayground();
+        Host.Frame();
+        Assert.IsType<TutorialSpeedGameScene>(TestHost.scene);
         account.GrantKnife("knife04");
         account.SelectKnife("knife04");
         TestHost.router.OpenPlayground();

@@ -310,10 +310,20 @@ public class LogicTests
         promo.GetInvitableFriends(2, 10, "en").Then(u => { page = u; });
         Exception memberError = null;
         promo.IsMemberGroup(1, "100").Catch<VKException>(e => { memberError = e; });
+        joinError = null;
+        promo.JoinToGroup(1).Catch<VKException>(e => { joinError = e; });
         Settle();
         Assert.Equal(2, page.Length);
         Assert.Equal(22, promo.invitableFriendsCount.value);
         Assert.NotNull(memberError);
+        Assert.NotNull(joinError);
+
+        // A request that fails after signing out fails its future.
+        Exception userError = null;
+        promo.GetUserInfo("100", "en").Catch<VKException>(e => { userError = e; });
+        promo.Logout();
+        Settle();
+        Assert.NotNull(userError);
     }
 
     [Fact]

@@ -59,9 +59,9 @@ namespace DraneTro.Arch.Flux {
 
             for (var ii = 0; ii < dispatchTokens.Length; ii++) {
                 var token = dispatchTokens[ii];
-                // An unknown token leaves callback null, and reading pendingID then throws a
-                // NullReferenceException.
                 var found = m_callbacks.TryGetValue(token, out var callback);
+                if (!found)
+                    throw new ArgumentException("Token " + token + " does not map to a registered callback.", "dispatchTokens");
                 // Skips callbacks that have already started during this dispatch. That skip ends
                 // recursion, but it also means a cycle in WaitFor is not reported.
                 if (callback.pendingID == m_dispatchID) {
@@ -79,14 +79,17 @@ namespace DraneTro.Arch.Flux {
         }
 
         object DispatchInternal(IAction payload) {
+            if (m_isDispatching)
+                throw new InvalidOperationException("Cannot dispatch in the middle of a dispatch.");
 
             // Incrementing the ID marks every callback as not yet run for this dispatch.
             StartDispatching(payload);
             try {
-                foreach (var p in m_callbacks) {
-                    var callback = p.Value;
-                    // Skips callbacks that already ran earlier in this dispatch through WaitFor.
-                    if (callback.pendingID == m_dispatchID) {
+                // Runs over a copy of the tokens, so callbacks may register and unregister stores.
+                foreach (var id in new List<string>(m_callbacks.Keys)) {
+                    // Skips callbacks unregistered during this dispatch, and those that already ran
+                    // earlier in it through WaitFor.
+                    if (!m_callbacks.TryGetValue(id, out var callback) || callback.pendingID == m_dispatchID) {
                         continue;
                     }
                     InvokeCallback(callback);

@@ -36,6 +36,7 @@ namespace DraneTro.Arch.View.AnimationDrivers {
                 };
 
                 var tween = Tween.sequence(Tween.delay(duration), playTween);
+                m_tween = tween;
 
                 // The returned future completes when the whole sequence, delay included, has
                 // finished.

@@ -58,9 +58,8 @@ namespace DraneTro.Arch.View.Grids {
                     float alignOffset = m_horizontalAlignment == HorizontalAlignment.Left ? 0 :
                                         m_horizontalAlignment == HorizontalAlignment.Right ? 1 : 0.5f;
                     // The alignment factor is 0 for left, 1 for right and 0.5 for anything else.
-                    // For center with maxWidth 100 and w 90, x starts at 5 plus the left padding
-                    // minus the right padding.
-                    x = (maxWidth - w) * alignOffset + m_offset.left - m_offset.right;
+                    // For center with maxWidth 100 and w 90, x starts at 5 plus the left padding.
+                    x = (maxWidth - w) * alignOffset + m_offset.left;
                 }
                 Vector2 position = new Vector2(x, -y);
                 Vector2 pivot = itemView.rectTransform.pivot;

@@ -335,8 +335,8 @@ namespace Assets.game.views
 
         public TView GetViewAt(int index)
         {
-            if (index < 0 || index > m_items.Count) {
-                throw new System.ArgumentNullException("index");
+            if (index < 0 || index >= m_items.Count) {
+                throw new System.ArgumentOutOfRangeException("index");
             }
 
             return m_items[index].view;

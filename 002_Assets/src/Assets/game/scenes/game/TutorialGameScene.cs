@@ -32,6 +32,7 @@ namespace Assets.game.scenes.game
         /// </summary>
         private int m_remainingNoLoseFlips = 4;
         private DraneTro.Async.Timer m_transition;
+        private DraneTro.Async.Timer m_restart;
         private float m_exitTime;
         private bool m_tutorialCompleted;
         /// <summary>
@@ -96,6 +97,9 @@ namespace Assets.game.scenes.game
 
             m_input.stateChanged -= OnInputStateChanged;
 
+            if (m_transition != null) m_transition.Dispose();
+            if (m_restart != null) m_restart.Dispose();
+
             m_tutorialView.HideAndDrop();
         }
 
@@ -136,7 +140,7 @@ namespace Assets.game.scenes.game
             // showing results.
             if (m_remainingNoLoseFlips > 0)
             {
-                DraneTro.Async.Timer.Delayed( GAME_RESTART_TIME, () => m_game.Restart() );
+                m_restart = DraneTro.Async.Timer.Delayed( GAME_RESTART_TIME, () => m_game.Restart() );
 
                 return Future.Value();
             }
@@ -330,7 +334,7 @@ namespace Assets.game.scenes.game
             float remainsTime = m_exitTime - Time.unscaledTime;
             if (remainsTime <= .0f || skipAnimations)
             {
-                DraneTro.Async.Timer.Run( enter );
+                m_transition = DraneTro.Async.Timer.Run( enter );
             }
             else
             {

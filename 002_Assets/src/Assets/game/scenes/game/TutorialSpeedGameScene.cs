@@ -47,6 +47,7 @@ namespace Assets.game.scenes.game
             base.OnDrop();
 
             if (m_tutorialView) m_tutorialView.HideAndDrop();
+            if (m_restart != null) m_restart.Dispose();
         }
 
         protected override void OnPause()
@@ -114,7 +115,7 @@ namespace Assets.game.scenes.game
                 {
                     m_gameView.Hide();
                     
-                    DraneTro.Async.Timer.Delayed( GAME_RESTART_TIME, () =>
+                    m_restart = DraneTro.Async.Timer.Delayed( GAME_RESTART_TIME, () =>
                                                                        {
                                                                            ShowNextSpeedTutorial();
                                                                            m_gameView.Show();
@@ -167,6 +168,7 @@ namespace Assets.game.scenes.game
         private KnifeMode[] m_tutorialModes;
         private int m_currentModeNum;
         private bool m_tutorialShown;
+        private DraneTro.Async.Timer m_restart;
 
         private const float GAME_RESTART_TIME =  1f;
     }

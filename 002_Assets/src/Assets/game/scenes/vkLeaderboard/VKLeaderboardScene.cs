@@ -78,9 +78,15 @@ namespace Assets.game.scenes.vkLeaderboard
 
         private void LoadLeaderboard()
         {
-            m_vkPromo.GetLeaderboard(m_global.value, Localization.currentLocale)
+            bool global = m_global.value;
+            m_vkPromo.GetLeaderboard(global, Localization.currentLocale)
                 .Then(users =>
                       {
+                          // A board of the scope left since it was asked for is dropped.
+                          if (global != m_global.value)
+                          {
+                              return;
+                          }
                           // Reads the atom before assigning it, inside the async callback.
                           m_users.Get();
                           m_users.value = users.Select(u => CreateUserModel(u)).ToArray();

@@ -145,7 +145,13 @@ namespace Assets.game.scenes.vkPromo
                                          
                                          onLoginClick = () => m_vkPromo.Login(),
                                          
-                                         onLogoutClick = () => m_vkPromo.Logout(),
+                                         onLogoutClick = () => m_vkPromo.Logout().Then( () =>
+                                                                                         {
+                                                                                             // The next account loads its own user, friends and pages.
+                                                                                             m_userData.value = null;
+                                                                                             m_friends.value = null;
+                                                                                             m_page.value = 0;
+                                                                                         } ),
                                          
                                          onGrabClick =
                                          () =>
