@@ -16,7 +16,7 @@ namespace Defines
             "System/Audio/knife_fly_0", "System/Audio/knife_fly_1", "System/Audio/knife_fly_2", "System/Audio/knife_fly_3"
         };
 
-        public static readonly string[] PATHES =
+        public static readonly string[] PATHS =
         {
             MENU_THEME, KNIFE_THROW, KNIFE_GROUND_FAIL, KNIFE_GROUND_SUCCESS, PERFECT_FLIP,
             KNIFE_FLY[0], KNIFE_FLY[1], KNIFE_FLY[2], KNIFE_FLY[3]

@@ -15,11 +15,11 @@ namespace DraneTro.DropSystem.Builders {
         public override bool HasDrop(IDropBuilderContext context) {
             // When every entry is used up and auto reset is on, all counters go back to zero so
             // the sequence starts over.
-            if (!m_drops.Any(d => IsDropable(context, d)) && m_autoReset) {
+            if (!m_drops.Any(d => IsDroppable(context, d)) && m_autoReset) {
                 Restart(context);
             }
 
-            return m_drops.Any(d => IsDropable(context, d));
+            return m_drops.Any(d => IsDroppable(context, d));
         }
 
         public override object Build(IDropBuilderContext context) {
@@ -28,7 +28,7 @@ namespace DraneTro.DropSystem.Builders {
 
             // Always the earliest entry that is still available, so later entries only drop once
             // earlier ones run out or are unavailable.
-            var drop = m_drops.First(d => IsDropable(context, d));
+            var drop = m_drops.First(d => IsDroppable(context, d));
             var guid = drop.guid;
 
             var count = GetDropCount(context, guid);
@@ -45,7 +45,7 @@ namespace DraneTro.DropSystem.Builders {
             }
         }
 
-        bool IsDropable(IDropBuilderContext context, LimitedDrop d) {
+        bool IsDroppable(IDropBuilderContext context, LimitedDrop d) {
             // A count of 0 means unlimited. The entry must also report a drop of its own.
             return (d.count == 0 || GetDropCount(context, d.guid) < d.count) && d.drop.HasDrop(context);
         }

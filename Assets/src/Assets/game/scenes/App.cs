@@ -267,7 +267,7 @@ namespace Assets.game.scenes
         {
             return Future.Run(() =>
             {
-                var events = Defines.Audio.PATHES.Select(Resources.Load<AudioEvent>).ToArray();
+                var events = Defines.Audio.PATHS.Select(Resources.Load<AudioEvent>).ToArray();
                 Audio.Init(events);
             });
         }
@@ -318,11 +318,11 @@ namespace Assets.game.scenes
         {
             // On every launch, new players' spins are steered toward these two knives, one after
             // the other as each is owned. Knives the player already has are skipped.
-            AddRouletteOverrrideKnife("knife04", "rare");
-            AddRouletteOverrrideKnife("knife13", "common");
+            AddRouletteOverrideKnife("knife04", "rare");
+            AddRouletteOverrideKnife("knife13", "common");
         }
 
-        void AddRouletteOverrrideKnife(string knife, string rarity)
+        void AddRouletteOverrideKnife(string knife, string rarity)
         {
             // The override stays active only while the player lacks this knife. Both switchers
             // share the same condition, so both overrides drop away together once the knife is

@@ -58,7 +58,7 @@ namespace Assets.game.logic.ads
         /// <summary>
         /// The offer seen on the game screen gets the next rewarded ad loaded.
         /// </summary>
-        public void ViewGameRewared()
+        public void ViewGameRewarded()
         {
             m_service.CacheRewarded();
         }

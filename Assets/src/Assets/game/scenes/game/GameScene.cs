@@ -424,7 +424,7 @@ namespace Assets.game.scenes.game
             GameResultModel result = new GameResultModel();
 
             result.canSpinRoulette = Atom.Func(() => m_account.CanSpin() || m_rouletteRewardedAvailable.value);
-            result.isAdsAwailable = m_gameRewardedAdAvailable;
+            result.isAdsAvailable = m_gameRewardedAdAvailable;
             result.skillAdsIcon = Atom.Func(() => m_game.knifeDef.skillAdsIcon != null ? m_resources.LoadSprite(m_game.knifeDef.skillAdsIcon) : null);
             // The best score shown includes this round even before the account has saved it.
             result.bestScore = Atom.Func(() => Convert.ToString(Mathf.Max(m_score.value, m_account.bestScore.value)));
@@ -442,7 +442,7 @@ namespace Assets.game.scenes.game
             // Play only restarts the game. The reset handler hides the results and sets them back
             // to false.
             result.onPlayClick = () => m_game.Restart();
-            result.onAdsClick = () => this.ShowGameRewarddedAd();
+            result.onAdsClick = () => this.ShowGameRewardedAd();
 
             result.onQuestSkip = () => new CompleteQuestCommand().SetTryBuyCompletion(true).Execute();
 
@@ -580,7 +580,7 @@ namespace Assets.game.scenes.game
             // A game rewarded ad that is ready is marked as viewed when the game UI appears.
             if (m_ads.IsGameRewardedReady)
             {
-                m_ads.ViewGameRewared();
+                m_ads.ViewGameRewarded();
             }
 
             if (m_quests.currentQuest != null)
@@ -594,7 +594,7 @@ namespace Assets.game.scenes.game
 
         protected virtual void OnKnifeFlying()
         {
-            // we can not change speed whil ethe knife is flying
+            // we can not change speed while the knife is flying
             m_input.Deactivate();
 
             m_gameView.SetSpeedsOpened(false);
@@ -790,7 +790,7 @@ namespace Assets.game.scenes.game
 
         #region Rewarded
 
-        private void ShowGameRewarddedAd()
+        private void ShowGameRewardedAd()
         {
             // The reward is read before the ad is shown so that analytics get the amount that was
             // offered. The gold animations read the atoms again after the ad, so they use the

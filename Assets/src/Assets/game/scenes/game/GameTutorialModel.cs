@@ -21,7 +21,7 @@ namespace Assets.game.scenes.game
             get { return m_text; }
         }
 
-        public IAtom<string> conter
+        public IAtom<string> counter
         {
             get { return m_counter; }
         }

@@ -57,7 +57,7 @@ namespace Assets.game.scenes.game
         private const string GOLD_FOR_FLIP = "gold for flips";
         private const string BRILLIANT = "brilliat";
         private const string TRY_YOURSELF = "try yourself";
-        private const string CONGRADULATION = "confgradulations";
+        private const string CONGRATULATION = "confgradulations";
         private const string NOW_TRY_YOUR_BEST = "now try your best";
         private const string FINAL = "final";
 
@@ -81,7 +81,7 @@ namespace Assets.game.scenes.game
                            {GOLD_FOR_FLIP, new State {action = GoldForFlipState, lifetime = 2f}},
                            {BRILLIANT, new State {action = BrilliantState, lifetime = 2f}},
                            {TRY_YOURSELF, new State {action = TryYourselfState, lifetime = 2.4f}},
-                           {CONGRADULATION, new State {action = CongradulationState, lifetime = 1.6f}},
+                           {CONGRATULATION, new State {action = CongratulationState, lifetime = 1.6f}},
                            {NOW_TRY_YOUR_BEST, new State {action = NowTryYourBestState, lifetime = 1.6f}},
                            {FINAL, new State {action = FinalState, lifetime = .0f}}
                        };
@@ -193,7 +193,7 @@ namespace Assets.game.scenes.game
                 }
                 else if (m_remainingNoLoseFlips == 0)
                 {
-                    Enter( CONGRADULATION );
+                    Enter( CONGRATULATION );
                 }
             }
         }
@@ -226,7 +226,7 @@ namespace Assets.game.scenes.game
         {
             SetText( "TUTORIAL_GAME_MORECOMPRESSED" );
 
-            m_tutorialView.EnterMoreComperessedState();
+            m_tutorialView.EnterMoreCompressedState();
 
             // Chains back to the press hint, which waits out this step's 2 s lifetime first.
             Enter( PRESS_AND_HOLD );
@@ -260,7 +260,7 @@ namespace Assets.game.scenes.game
             m_tutorialModel.SetCounter( value );
         }
 
-        private void CongradulationState()
+        private void CongratulationState()
         {
             m_gameView.OnCustomText( Localization.Localize( "TUTORIAL_CONGRATULATIONS" ) );
 

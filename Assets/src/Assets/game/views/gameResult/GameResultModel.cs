@@ -7,7 +7,7 @@ namespace Assets.game.views.gameResult
     internal class GameResultModel : IGameResultModel
     {
         public IAtom<bool> canSpinRoulette { get; set; }
-        public IAtom<bool> isAdsAwailable { get; set; }
+        public IAtom<bool> isAdsAvailable { get; set; }
         public IAtom<Sprite> skillAdsIcon { get; set; }
         public IAtom<string> bestScore { get; set; }
         public IAtom<string> adsAward { get; set; }

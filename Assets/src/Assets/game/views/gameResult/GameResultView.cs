@@ -46,8 +46,8 @@ namespace Assets.game.views.gameResult
             m_quest.text = "GAME_RESULT_QUEST".Localize("title", model.questTitle.value, "number", model.questNumber.value, "text", model.questText.value, "progress", progress);
             m_adsAward.text = model.adsAward.value;
             m_roulette.interactable = model.canSpinRoulette.value;
-            m_ads.gameObject.SetActive(model.isAdsAwailable.value);
-            m_skillAds.gameObject.SetActive(model.isAdsAwailable.value && model.skillAdsIcon.value != null);
+            m_ads.gameObject.SetActive(model.isAdsAvailable.value);
+            m_skillAds.gameObject.SetActive(model.isAdsAvailable.value && model.skillAdsIcon.value != null);
             m_questSkip.gameObject.SetActive(model.questCanClose.value);
         }
 

@@ -7,7 +7,7 @@ namespace Assets.game.views.gameResult
     public interface IGameResultModel
     {
         IAtom<bool> canSpinRoulette { get; }
-        IAtom<bool> isAdsAwailable { get; }
+        IAtom<bool> isAdsAvailable { get; }
         IAtom<Sprite> skillAdsIcon { get; }
         IAtom<string> bestScore { get; }
         IAtom<string> adsAward { get; }

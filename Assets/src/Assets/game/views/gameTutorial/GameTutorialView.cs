@@ -13,8 +13,8 @@ namespace Assets.game.views.gameTutorial
         {
             m_text.text = model.text.value;
             // An empty string hides the counter.
-            m_counter.text = model.conter.value;
-            m_counter.gameObject.SetActive(!string.IsNullOrEmpty(model.conter.value));
+            m_counter.text = model.counter.value;
+            m_counter.gameObject.SetActive(!string.IsNullOrEmpty(model.counter.value));
         }
 
         public void EnterPressAndHoldState()
@@ -27,7 +27,7 @@ namespace Assets.game.views.gameTutorial
             Finger("release");
         }
 
-        public void EnterMoreComperessedState()
+        public void EnterMoreCompressedState()
         {
             Finger("hold longer");
         }
