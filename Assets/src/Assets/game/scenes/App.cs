@@ -417,11 +417,11 @@ namespace Assets.game.scenes
         {
             // Unity's pause callback passes true when the app goes to background and false when it
             // returns.
-            var value = (bool) args[0];
+            var paused = (bool) args[0];
             // The stats clock stops in background so time away is not counted. Progress is saved
             // on both transitions because the process may be killed while paused.
-            RegisterDailyBonusNotification(value);
-            if(value)
+            RegisterDailyBonusNotification(paused);
+            if(paused)
                 m_stats.Stop();
             else
                 m_stats.Start();

@@ -44,10 +44,10 @@ namespace Assets.game.logic.dailyBonus
 				// ticks.
 				m_timer.Get();
 				var diff = DateTime.Now - m_lastTime.value;
-				var intervalMinutes = TimeSpan.FromMinutes(GetAward().intervalMinutes);
+				var interval = TimeSpan.FromMinutes(GetAward().intervalMinutes);
 				// Clamped at zero. For example, with a 60 minute interval and 45 minutes elapsed,
 				// 15 minutes are left.
-				return diff >= intervalMinutes ? TimeSpan.Zero : intervalMinutes - diff;
+				return diff >= interval ? TimeSpan.Zero : interval - diff;
 			});
 		}
 		

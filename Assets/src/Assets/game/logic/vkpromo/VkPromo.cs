@@ -265,9 +265,9 @@ namespace Assets.game.logic.vkpromo
 				})
 				.OnAttempt ((int num, int total) => {
 					m_log.WarnFormat ("IsMemberGroup attempt {0}/{1}", num, total);
-				}).OnError (code => {
-					m_log.ErrorFormat ("IsMemberGroupError: {0}", code);
-					completer.CompleteException (new VKException (code));
+				}).OnError (error => {
+					m_log.ErrorFormat ("IsMemberGroupError: {0}", error);
+					completer.CompleteException (new VKException (error));
 				})
 				.Execute ();
 				return completer.future;
@@ -291,9 +291,9 @@ namespace Assets.game.logic.vkpromo
 				})
 				.OnAttempt ((int num, int total) => {
 					m_log.WarnFormat ("JoinToGroup attempt {0}/{1}", num, total);
-				}).OnError (code => {
-					m_log.ErrorFormat ("JoinToGroupError: {0}", code);
-					completer.CompleteException (new VKException (code));
+				}).OnError (error => {
+					m_log.ErrorFormat ("JoinToGroupError: {0}", error);
+					completer.CompleteException (new VKException (error));
 				})
 				.Execute ();
 				return completer.future;
@@ -318,9 +318,9 @@ namespace Assets.game.logic.vkpromo
 				})
 				.OnAttempt ((int num, int total) => {
 					m_log.WarnFormat ("GetUserInfo attempt {0}/{1}", num, total);
-				}).OnError (code => {
-					m_log.ErrorFormat ("GetUserInfoError: {0}", code);
-					completer.CompleteException (new VKException (code));
+				}).OnError (error => {
+					m_log.ErrorFormat ("GetUserInfoError: {0}", error);
+					completer.CompleteException (new VKException (error));
 				})
 				.Execute ();
 				return completer.future;
@@ -343,8 +343,8 @@ namespace Assets.game.logic.vkpromo
 				})
 				.OnAttempt ((int num, int total) => {
 					m_log.WarnFormat ("InviteFriend attempt {0}/{1}", num, total);
-				}).OnError (code => {
-					m_log.ErrorFormat ("InviteFriendError: {0}", code);
+				}).OnError (error => {
+					m_log.ErrorFormat ("InviteFriendError: {0}", error);
 				})
 				.Execute ();
 			});

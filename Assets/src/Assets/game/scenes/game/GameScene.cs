@@ -605,8 +605,8 @@ namespace Assets.game.scenes.game
             }
 
             // play fly loop matching the current speed
-            int durationIndex = Array.IndexOf(KnifeUtils.AllKnifeModes, m_game.knifeMode);
-            m_knifeFlyAudio = DraneTro.Audio.Audio.GetPlayer(Defines.Audio.KNIFE_FLY[durationIndex]);
+            int modeIndex = Array.IndexOf(KnifeUtils.AllKnifeModes, m_game.knifeMode);
+            m_knifeFlyAudio = DraneTro.Audio.Audio.GetPlayer(Defines.Audio.KNIFE_FLY[modeIndex]);
             m_knifeFlyAudio.Play();
 
             // play throw sound

@@ -20,13 +20,13 @@ namespace Assets.game.scenes.questCompleted
 
         protected QuestCompletedScene(string titleKey)
         {
-            var quest = new QuestHelper();
+            var questHelper = new QuestHelper();
             var def = Locator.Resolve<Quests>().currentDef;
             var award = def != null && def.award != null ? def.award.amount + " " + (def.award.awardKey ?? AwardUtils.GetAwardTypeKey(def.award.type)) : "";
             CreateView(ListView.PREFAB, new ListModel
             {
-                title = Atom.Value(titleKey.Localize("title", quest.GetQuestLocalizedTitle())),
-                text = Atom.Value(quest.GetQuestLocalizedDescription() + "\n" + award),
+                title = Atom.Value(titleKey.Localize("title", questHelper.GetQuestLocalizedTitle())),
+                text = Atom.Value(questHelper.GetQuestLocalizedDescription() + "\n" + award),
                 items = new[] { new ListItemModel("Close", "CLOSE", () => Back()) }
             });
         }

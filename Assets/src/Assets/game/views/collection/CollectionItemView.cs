@@ -5,9 +5,9 @@ namespace Assets.game.views.collection
     /// <summary>
     /// Lets a typed item view also serve as an untyped ICollectionItemView.
     /// </summary>
-    public abstract class CollectionItemView<TCollectionItemView> : UIView<TCollectionItemView>,
-                                                                    ICollectionItemView
-        where TCollectionItemView : ICollectionItemViewModel
+    public abstract class CollectionItemView<TModel> : UIView<TModel>,
+                                                       ICollectionItemView
+        where TModel : ICollectionItemViewModel
     {
         ICollectionItemViewModel IView<ICollectionItemViewModel>.model
         {
@@ -19,7 +19,7 @@ namespace Assets.game.views.collection
         /// </summary>
         public void SetModel(ICollectionItemViewModel model)
         {
-            base.SetModel((TCollectionItemView)model);
+            base.SetModel((TModel)model);
         }
     }
 }
