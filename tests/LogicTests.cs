@@ -53,7 +53,7 @@ public class LogicTests
         var game = new Game(RawNode.Parse(Knives), RawNode.Parse(Settings));
         game.SetKnifeMode(knifeId, KnifeMode.Medium);
         game.Restart();
-        game.Update(0.02f);
+        game.Update(Time.fixedDeltaTime);
         return game;
     }
 
@@ -66,7 +66,7 @@ public class LogicTests
         game.knife.stateChanged += states.Add;
         game.Throw(force);
         for (var i = 0; i < 500 && (game.knife.state == Flying || game.knife.state == Falling); i++)
-            game.Update(0.02f);
+            game.Update(Time.fixedDeltaTime);
         game.knife.stateChanged -= states.Add;
         return states;
     }
@@ -105,7 +105,7 @@ public class LogicTests
         Assert.Equal(new[] { Flying, Falling, Free }, Fly(game, 1200));
         // A throw that barely turns misses by the rest of the turn.
         game.Restart();
-        game.Update(0.02f);
+        game.Update(Time.fixedDeltaTime);
         Fly(game, 300);
         Assert.Equal(72f, misses[0], 3);
         Assert.Equal(252f, misses[1], 3);
@@ -115,7 +115,7 @@ public class LogicTests
         game.knife.stateChanged += s => log.Add(s.ToString());
         game.Restart();
         Assert.Equal(BornStatic, game.knife.state);
-        game.Update(0.02f);
+        game.Update(Time.fixedDeltaTime);
         Assert.Equal(new[] { "reset", "Freeze" }, log);
     }
 
@@ -161,7 +161,7 @@ public class LogicTests
         var updates = 0;
         game.Throw(1000);
         for (; game.knife.state == Flying; updates++)
-            game.Update(0.02f);
+            game.Update(Time.fixedDeltaTime);
         return updates;
     }
 

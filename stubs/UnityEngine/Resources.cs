@@ -107,7 +107,7 @@ namespace UnityEngine
             var t = value == "" ? s_root.transform : s_root.transform.Find(value);
             if (t == null) Debug.LogWarning("Prefab " + s_root.name + ": no object at " + value);
             if (t == null || type == typeof(GameObject)) return t?.gameObject;
-            return type.IsInstanceOfType(t.gameObject) ? t.gameObject : (Object)t.gameObject.GetComponent(type);
+            return type.IsInstanceOfType(t.gameObject) ? t.gameObject : t.gameObject.GetComponent(type);
         }
 
         internal static Type FindType(string name)

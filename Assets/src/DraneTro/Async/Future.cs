@@ -49,8 +49,7 @@ namespace DraneTro.Async
         {
             var future = Value();
             foreach (var item in items) {
-                var current = item;
-                future = future.Next(() => action(current));
+                future = future.Next(() => action(item));
             }
             return future;
         }

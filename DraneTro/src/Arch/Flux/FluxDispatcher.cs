@@ -50,7 +50,7 @@ namespace DraneTro.Arch.Flux {
                 throw new ArgumentNullException("dispatchToken");
 
             // Same as Facebook Flux, we do not throw error for invalid token.
-            var removed = m_callbacks.Remove(dispatchToken);
+            m_callbacks.Remove(dispatchToken);
         }
 
         public void WaitFor(params string[] dispatchTokens) {

@@ -434,11 +434,10 @@ namespace Assets.game.scenes
             // Pausing or quitting schedules the reminder for when the bonus becomes available.
             // Resuming passes a null time, which clears it.
             var time = on ? m_dailyBonus.timeLeft.value : default(TimeSpan?);
-            var cmd = new RegisterNotificationCommand(
+            new RegisterNotificationCommand(
                 Defines.Notification.DailyBonusId,
                 txt, time
-            );
-            cmd.Execute();
+            ).Execute();
         }
 
         void OnProductRestored(string productId)
@@ -550,7 +549,7 @@ namespace Assets.game.scenes
             // The cloud build manifest overrides the name and build number from AppSettings. Those
             // two values therefore never reach WebConfig, and the manifest resource must exist or
             // this throws.
-            var manifestAsset = ((TextAsset)Resources.Load(Defines.System.UnityCloudBuildManifest));
+            var manifestAsset = (TextAsset)Resources.Load(Defines.System.UnityCloudBuildManifest);
             var manifest = JsonUtility.FromJson<CloudBuildManifest>(manifestAsset.text);
             applicationName = manifest.cloudBuildTargetName;
             applicationBuild = manifest.buildNumber;

@@ -93,12 +93,10 @@ namespace Assets.game.logic.dailyBonus
 					// The cast truncates. For example, a fee of 200 at 0.25 gives 50, and an
 					// awardMin of 100 raises it to 100.
 					var gold = Math.Max(currentAward.awardMin, (int) (m_account.spinGoldFee.value * currentAward.awardRoulettePercent));
-					var reward = new DailyBonusReward
+					return new DailyBonusReward
 					{
 						gold = gold
 					};
-					
-					return reward;
 				}
 			);
 		}

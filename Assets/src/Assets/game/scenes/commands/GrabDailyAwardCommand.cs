@@ -64,8 +64,7 @@ namespace Assets.game.scenes.commands
                     {
                         m_account.GiveGoldReward(reward.gold);
                         m_analytics.WatchDailyBonusRewardedAd();
-                        title = Localization.Localize("YOUR_AWARD");
-                        return m_router.OpenGrab(title, AwardDef.NewGoldAward(reward.gold));
+                        return m_router.OpenGrab(Localization.Localize("YOUR_AWARD"), AwardDef.NewGoldAward(reward.gold));
                     }).Catch<System.OperationCanceledException>();
                 });
             });

@@ -32,7 +32,6 @@ namespace Assets.game.scenes.commands
 					var timeInterval = m_delay.Value;
 					if (timeInterval > TimeSpan.Zero)
                     {
-                        var smallIconColor = new UnityEngine.Color(0.2F, 0.2666667F, 0.2666667F);
 						SimpleAndroidNotifications.NotificationManager.Send(new SimpleAndroidNotifications.NotificationParams()
                         {
                             Id = m_id,
@@ -44,7 +43,7 @@ namespace Assets.game.scenes.commands
                             Vibrate = false,
                             Light = false,
 							SmallIcon = SimpleAndroidNotifications.NotificationIcon.Message,
-                            SmallIconColor = smallIconColor,
+                            SmallIconColor = new UnityEngine.Color(0.2F, 0.2666667F, 0.2666667F),
                             LargeIcon = "app_icon",
                         });
 					}

@@ -179,8 +179,7 @@ namespace Assets.game.scenes.game
                 // with 1 left it reads 2 of 3. With 3 or 0 left it is cleared.
                 if (2 >= m_remainingNoLoseFlips && m_remainingNoLoseFlips > 0)
                 {
-                    string value = Localization.Localize("TUTORIAL_FLIPS_COUNTER", "num", 3 - m_remainingNoLoseFlips, "total", 3);
-                    m_tutorialModel.SetCounter( value );
+                    m_tutorialModel.SetCounter( Localization.Localize("TUTORIAL_FLIPS_COUNTER", "num", 3 - m_remainingNoLoseFlips, "total", 3) );
                 }
                 else
                 {
@@ -256,8 +255,7 @@ namespace Assets.game.scenes.game
             m_gameView.OnCustomText( Localization.Localize( "TUTORIAL_TRYYOURSELF" ) );
 
             // Entered with 3 flips left, so the counter reads 0 of 3.
-            string value = Localization.Localize( "TUTORIAL_FLIPS_COUNTER", "num", 3 - m_remainingNoLoseFlips, "total", 3 );
-            m_tutorialModel.SetCounter( value );
+            m_tutorialModel.SetCounter( Localization.Localize( "TUTORIAL_FLIPS_COUNTER", "num", 3 - m_remainingNoLoseFlips, "total", 3 ) );
         }
 
         private void CongratulationState()

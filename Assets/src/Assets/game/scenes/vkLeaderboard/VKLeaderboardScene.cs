@@ -93,7 +93,7 @@ namespace Assets.game.scenes.vkLeaderboard
                       });
         }
 
-        private IVKUserModel CreateUserModel(global::VK.Sdk.Api.Model.VKUser user)
+        private IVKUserModel CreateUserModel(VK.Sdk.Api.Model.VKUser user)
         {
             return new VKUserModel
                    {

@@ -51,8 +51,7 @@ namespace Assets.game.views.collection
 
                 var panels = model.panels.value;
                 for(var i = 0; i < panels.Length; i++) {
-                    var rightHeights = m_knivesPanelPrefab.CalcHeight(panels[i]);
-                    var height = rightHeights.y;
+                    var height = m_knivesPanelPrefab.CalcHeight(panels[i]).y;
 
                     if (y > addY + height) {
                         hidden++;
